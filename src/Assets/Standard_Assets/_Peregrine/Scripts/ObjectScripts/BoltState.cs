@@ -1,0 +1,48 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class BoltState : MonoBehaviour
+{
+	public GameObject parent;
+	private State1 state;
+	private bool boltHasBeenInserted;
+	
+	public BoltState()
+	{
+		this.boltHasBeenInserted = false;
+	}
+	
+	public void Start()
+	{
+		this.state = (State1)GameObject.Find("Main Camera").GetComponent(typeof(State1));
+	}
+	
+	public void InsertBolt()
+	{
+		BoltState self_ = this;
+		if (!(self_.boltHasBeenInserted))
+		{
+			self_.parent.animation.Play("insert");
+			self_.boltHasBeenInserted = true;
+			self_.ToggleSparkles();
+			self_.state.AugmentNumBoltsInserted();
+		}
+	}
+	
+	public bool GetBoltHasBeenInserted()
+	{
+		return this.boltHasBeenInserted;
+	}
+	
+	public void ToggleSparkles()
+	{
+		ParticleEmitter particles = (ParticleEmitter)GameObject.Find(RuntimeServices.op_Addition(parent.name, "/Sparkles")).particleEmitter;
+		particles.emit = !particles.emit;
+	}
+	
+	public void Main()
+	{
+	}
+}
