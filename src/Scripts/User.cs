@@ -76,8 +76,8 @@ public class User : MonoBehaviour {
 		PlayerPrefs.SetFloat(username + ".mouseSensitivity", f);
 	}
 	
-	public int GetClosedCaptions() {
-		return PlayerPrefs.GetInt(username + ".closedCaptions");
+	public bool GetClosedCaptions() {
+		return PlayerPrefs.GetInt(username + ".closedCaptions") != 0;
 	}
 	
 	public void SetClosedCaptions(bool b) {
@@ -85,8 +85,8 @@ public class User : MonoBehaviour {
 		else PlayerPrefs.SetInt(username + ".closedCaptions", 0);
 	}
 	
-	public int GetModuleInfo() {
-		return PlayerPrefs.GetInt(username + ".moduleInfo");
+	public bool GetModuleInfo() {
+		return PlayerPrefs.GetInt(username + ".moduleInfo") != 0;
 	}
 	
 	public void SetModuleInfo(bool b) {
@@ -94,8 +94,8 @@ public class User : MonoBehaviour {
 		else PlayerPrefs.SetInt(username + ".moduleInfo", 0);
 	}
 	
-	public int GetQuickHelp() {
-		return PlayerPrefs.GetInt(username + ".quickHelp");
+	public bool GetQuickHelp() {
+		return PlayerPrefs.GetInt(username + ".quickHelp") != 0;
 	}
 	
 	public void SetQuickHelp(bool b) {
@@ -108,8 +108,8 @@ public class User : MonoBehaviour {
 		else PlayerPrefs.SetInt(username + ".goodGraphics", 0);
 	}
 
-	public int GetGoodGraphics() {
-		return PlayerPrefs.GetInt(username + ".goodGraphics");
+	public bool GetGoodGraphics() {
+		return PlayerPrefs.GetInt(username + ".goodGraphics") != 0;
 	}
 
 	public void UpdateStats(object time, object EVANumber, object EVAScore, object completed) {

@@ -115,7 +115,7 @@ public class TestSuite : MonoBehaviour
 		int next = checked(num_tests_completed + 1);
 		if (next <= NUM_TESTS)
 		{
-			audioPlayer.Play(RuntimeServices.GetSlice(tests[next], string.Empty, new object[] { "whattodo_clip" }));
+			audioPlayer.Play((string)RuntimeServices.GetSlice(tests[next], string.Empty, new object[] { "whattodo_clip" }));
 			yield return new WaitForSeconds(audio.clip.length);
 			RuntimeServices.SetSlice(tests[next], string.Empty, new object[] { "active", true });
 		}
@@ -136,7 +136,7 @@ public class TestSuite : MonoBehaviour
 		RuntimeServices.SetSlice(tests[num_tests_completed], string.Empty, new object[] { "active", false });
 		UpdateTestString();
 		UpdateChecklist();
-		audioPlayer.Play(RuntimeServices.GetSlice(tests[num_tests_completed], string.Empty, new object[] { "welldone_clip" }));
+		audioPlayer.Play((string)RuntimeServices.GetSlice(tests[num_tests_completed], string.Empty, new object[] { "welldone_clip" }));
 		yield return new WaitForSeconds(audio.clip.length);
 		StartCoroutine_Auto(BeginNextTest());
 	}

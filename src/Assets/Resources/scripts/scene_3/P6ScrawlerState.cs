@@ -16,7 +16,7 @@ public class P6AnimationHandler : MonoBehaviour
 	public void Start()
 	{
 		mainCamera = (GameObject) GameObject.Find("Main Camera");
-		state = (State1) ((Component) mainCamera).GetComponent(typeof(State1));
+		state = (State1) mainCamera.GetComponent(typeof(State1));
 	}
 
 	public bool Play(object n)

@@ -1,0 +1,126 @@
+// The host's commands: key, hold, type, click, look, goto, wait, show, quit (see README.md).
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public class Host
+{
+	public void Start(string scene)
+	{
+		Engine.SceneBuilder = Scenes.Build;
+		Engine.Reset();
+		Engine.LoadLevel(scene);
+		Engine.Frame();
+	}
+
+	// The player: Sphere1 in the SPHERES experiment, else the Main Camera.
+	public static GameObject Player { get { return GameObject.Find("Sphere1") ?? GameObject.Find("Main Camera"); } }
+
+	public bool Run(string line)
+	{
+		line = line.Trim();
+		int space = line.IndexOf(' ');
+		string command = space < 0 ? line : line.Substring(0, space), arg = space < 0 ? "" : line.Substring(space + 1);
+		try
+		{
+			switch (command)
+			{
+				case "": break;
+				case "key": Key(arg); break;
+				case "hold":
+					string[] parts = arg.Split(' ');
+					Hold(parts[0], float.Parse(parts[1], CultureInfo.InvariantCulture));
+					break;
+				case "type": Type(arg); break;
+				case "click": Click(arg); break;
+				case "look": Look(arg); break;
+				case "goto": Goto(arg); break;
+				case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+				case "show": Show(); break;
+				case "quit": return false;
+				default: Engine.Print("unknown command: " + line); break;
+			}
+		}
+		catch (ArgumentException e) { Engine.Print(e.Message); }
+		return true;
+	}
+
+	private static char CharOf(KeyCode key)
+	{
+		if (key >= KeyCode.A && key <= KeyCode.Z || key >= KeyCode.Alpha0 && key <= KeyCode.Alpha9 || key == KeyCode.Space || key == KeyCode.Minus || key == KeyCode.Period) return (char)key;
+		return '\0';
+	}
+
+	public void Key(string name)
+	{
+		KeyCode key = Input.KeyFromName(name);
+		Input.Press(key, CharOf(key));
+		Engine.Frame();
+		Input.Release(key);
+		Engine.Frame();
+	}
+
+	public void Hold(string name, float seconds)
+	{
+		KeyCode key = Input.KeyFromName(name);
+		Input.Press(key, CharOf(key));
+		Engine.Run(seconds);
+		Input.Release(key);
+		Engine.Frame();
+	}
+
+	public void Type(string text)
+	{
+		foreach (char c in text)
+		{
+			KeyCode key = Input.KeyFromName(char.ToLowerInvariant(c).ToString());
+			Input.Press(key, c);
+			Input.Release(key);
+			Engine.Frame();
+		}
+	}
+
+	// Clicks the control drawn with that text: a clickable one first, the exact text before a part of it.
+	public void Click(string text)
+	{
+		string[] clickable = { "Button", "Toggle", "Choice", "Selected", "TextField", "Slider" };
+		DrawnControl control = GUI.Drawn.Where(c => clickable.Contains(c.kind)).FirstOrDefault(c => c.text == text || c.text.EndsWith("] " + text))
+			?? GUI.Drawn.Where(c => clickable.Contains(c.kind)).FirstOrDefault(c => c.text.Contains(text))
+			?? GUI.Drawn.FirstOrDefault(c => c.text.Contains(text));
+		if (control == null) throw new ArgumentException("nothing drawn says \"" + text + "\"");
+		Input.Click(new Vector2(control.rect.x + control.rect.width / 2, control.rect.y + control.rect.height / 2));
+		Engine.Frame();
+	}
+
+	private static GameObject Target(string name)
+	{
+		GameObject target = GameObject.Find(name);
+		if (target == null) throw new ArgumentException("no object named " + name);
+		return target;
+	}
+
+	public void Look(string name)
+	{
+		Player.transform.LookAt(Target(name).transform);
+		Engine.Frame();
+	}
+
+	public void Goto(string name)
+	{
+		GameObject player = Player;
+		player.transform.position = Target(name).transform.position;
+		if (player.rigidbody != null) player.rigidbody.velocity = Vector3.zero;
+		Engine.Frame();
+		Engine.Frame();
+	}
+
+	// What the last Repaint drew, then the meshes in view.
+	public void Show()
+	{
+		foreach (DrawnControl c in GUI.Drawn)
+			if (c.text.Trim('_', ' ').Length > 0) Engine.Print(c.ToString());
+		foreach (MeshFilter f in Engine.Find<MeshFilter>())
+			Engine.Print(f.name + ": mesh of " + f.mesh.vertices.Length + " vertices in " + f.mesh.subMeshCount + " parts, turned " + f.transform.eulerAngles);
+	}
+}
