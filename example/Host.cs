@@ -41,6 +41,8 @@ public class Host
 				case "quit": return false;
 				default: Engine.Print("unknown command: " + line); break;
 			}
+			// The frame the player then sees.
+			if (command != "show" && command != "wait" && command != "") Engine.Frame();
 		}
 		catch (ArgumentException e) { Engine.Print(e.Message); }
 		return true;
@@ -115,9 +117,22 @@ public class Host
 		Engine.Frame();
 	}
 
-	// What the last Repaint drew, then the meshes in view.
+	// What the last Repaint drew, the meshes in view, and what the player's view holds.
 	public void Show()
 	{
+		GameObject player = Player;
+		if (player != null)
+		{
+			QuestArrow arrow = player.GetComponentInChildren<QuestArrow>();
+			GlowEffect glow = player.GetComponent<GlowEffect>();
+			MotionBlur blur = player.GetComponent<MotionBlur>();
+			Light lamp = player.GetComponentInChildren<Light>();
+			Engine.Print("view from " + player.transform.position + " toward " + player.transform.forward +
+				(arrow != null && arrow.transform.Find("arrow").renderer.enabled ? ", quest arrow" : "") +
+				(glow != null && glow.enabled ? ", visor glow" : "") +
+				(lamp != null && lamp.intensity > 0 ? ", headlamp on" : "") +
+				(blur != null && blur.enabled ? ", blurred" : ""));
+		}
 		foreach (DrawnControl c in GUI.Drawn)
 			if (c.text.Trim('_', ' ').Length > 0) Engine.Print(c.ToString());
 		foreach (MeshFilter f in Engine.Find<MeshFilter>())

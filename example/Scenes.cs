@@ -12,6 +12,7 @@ public static partial class Scenes
 			case "Splash": Splash(); return true;
 			case "Station_Orbit": StationOrbit(); return true;
 			case "Station_Video_Login": StationVideoLogin(); return true;
+			case "Station_7": Station7(); return true;
 		}
 		return false;
 	}

@@ -42,5 +42,14 @@ public sealed class Game : IDisposable
 		return Do("key space", "type " + name, "key return", "key return");
 	}
 
+	// Logs in, picks the mission by its key, starts it and waits for its scene (the briefing showing).
+	public Game Mission(string key)
+	{
+		return LogIn().Do("key " + key, "click Start", "wait 0.5");
+	}
+
+	public GameObject Player { get { return Host.Player; } }
+	public T On<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
 	public void Dispose() { Engine.Output = Console.WriteLine; }
 }

@@ -436,8 +436,9 @@ public class EscMenu : MonoBehaviour
 
     private static object CallMethod(object target, string name, params object[] args)
     {
-        MethodInfo method = target.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance);
-        return method.Invoke(target, args);
+        MethodInfo method = target.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.GetTypeArray(args), null);
+        object result = method.Invoke(target, args);
+        return result is IEnumerator ? ((MonoBehaviour) target).StartCoroutine((IEnumerator) result) : result;
     }
 
     private static object GetMember(object target, string name)

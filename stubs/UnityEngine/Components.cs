@@ -75,6 +75,7 @@ namespace UnityEngine
 		public float length;
 	}
 
+	// Sound plays in real time, whatever the time scale.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -82,12 +83,12 @@ namespace UnityEngine
 		public float volume = 1;
 		private float endsAt = -1;
 
-		public bool isPlaying { get { return endsAt >= 0 && (loop || Time.time < endsAt); } }
+		public bool isPlaying { get { return endsAt >= 0 && (loop || Time.realtimeSinceStartup < endsAt); } }
 
 		public void Play()
 		{
 			if (clip == null) return;
-			endsAt = Time.time + clip.length;
+			endsAt = Time.realtimeSinceStartup + clip.length;
 			Engine.Print("[audio " + clip.name + "]");
 		}
 

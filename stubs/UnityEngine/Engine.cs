@@ -30,16 +30,25 @@ namespace UnityEngine
 		// A new run: no scene, time at zero, no keys held.
 		public static void Reset()
 		{
+			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear();
 			coroutines.Clear();
 			timers.Clear();
 			destroyQueue.Clear();
 			levelToLoad = null;
 			LoadedLevel = null;
-			Time.time = Time.levelStart = fixedTime = 0;
+			Time.time = Time.levelStart = Time.realtimeSinceStartup = fixedTime = 0;
 			Time.timeScale = 1;
 			Input.Reset();
 			GUI.Drawn = new List<DrawnControl>();
+		}
+
+		// An object kept out of the scene, for Instantiate to copy (a prefab asset).
+		public static GameObject Prefab(string name)
+		{
+			GameObject go = new GameObject(name);
+			objects.Remove(go);
+			return go;
 		}
 
 		// The components of that type on active objects.
@@ -90,6 +99,7 @@ namespace UnityEngine
 		{
 			Input.BeginFrame();
 			RunStarts();
+			Time.realtimeSinceStartup += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			if (Time.timeScale > 0)
@@ -277,6 +287,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
+		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = Engine.FrameTime;
 		internal static float levelStart;

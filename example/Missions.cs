@@ -1,0 +1,155 @@
+// The mission scenes: the player's Main Camera that every mission shares, and each mission's objects.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The modules that ModuleInfo and the Station Explorer badge know, where each sits on the station.
+	internal static readonly string[] Modules = { "unityInfo", "questInfo", "destinyInfo", "tranquilityInfo", "cupolaInfo",
+		"harmonyInfo", "columbusInfo", "jemInfo", "zaryaInfo", "zvezdaInfo", "mplmInfo", "p1Info", "p3p4Info", "p5Info", "p6Info",
+		"s0Info", "s1Info", "s3s4Info", "s5Info", "s6Info" };
+
+	// Gives a component's empty clip and texture fields their placeholders, named after the field.
+	internal static T Fill<T>(T c) where T : Component
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.GetValue(c) != null) continue;
+			string name = f.Name.Length > 1 && f.Name[0] == 's' && char.IsUpper(f.Name[1]) ? f.Name.Substring(1) : f.Name;
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(c, Clip(name, 2));
+			else if (f.FieldType == typeof(Texture)) f.SetValue(c, Tex(name));
+		}
+		return c;
+	}
+
+	internal static Component Add(GameObject go, string type)
+	{
+		return Fill(go.AddComponent(typeof(Scenes).Assembly.GetType(type) ?? typeof(User).Assembly.GetType(type, true)));
+	}
+
+	internal static void Set(object c, string field, object value)
+	{
+		c.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, value);
+	}
+
+	internal static BoxCollider Box(GameObject go, float size, bool trigger)
+	{
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = new Vector3(size, size, size);
+		box.isTrigger = trigger;
+		return box;
+	}
+
+	// A zone named after its script: a trigger box.
+	internal static GameObject Zone(string script, Vector3 position, float size, Transform parent = null)
+	{
+		GameObject zone = Obj(script, parent, position);
+		Box(zone, size, true);
+		Add(zone, script);
+		return zone;
+	}
+
+	internal static GameObject Emitter(string name, Transform parent, bool emit = false)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<ParticleEmitter>().emit = emit;
+		return go;
+	}
+
+	// The player's Main Camera as every mission (1-6) holds it, at the airlock ("Quest").
+	internal static GameObject Player(int eva, string state, string audioPlayer, string inventory, string interaction, string gameOver)
+	{
+		GameObject quest = Obj("Quest");
+		Emitter("Sparkles", quest.transform);
+		GameObject background = Obj("Background Camera");
+		background.AddComponent<Camera>();
+		background.AddComponent<MotionBlur>().enabled = false;
+		background.AddComponent<NoiseEffect>().enabled = false;
+
+		GameObject cam = Obj("Main Camera");
+		cam.tag = "MainCamera";
+		cam.layer = 2;
+		GameObject clicks = Obj("Click", cam.transform);
+		AudioSource click = Audio(clicks, Clip("click", 0.1f));
+		cam.AddComponent<Camera>();
+		Box(cam, 1, false);
+		cam.AddComponent<Rigidbody>();
+		Audio(cam);
+		cam.AddComponent<User>();
+		LevelInfo info = cam.AddComponent<LevelInfo>();
+		info.EVANum = eva;
+		info.StateScriptName = state;
+		info.AudioPlayerName = audioPlayer;
+		info.InventoryScriptName = inventory;
+		info.InteractionScriptName = interaction;
+		GameObject arrowHolder = Obj("Quest Arrow", cam.transform, new Vector3(0, -0.3f, 1));
+		arrowHolder.AddComponent<QuestArrow>();
+		Obj("arrow", arrowHolder.transform).AddComponent<MeshRenderer>().enabled = false;
+		GameObject lamp = Obj("Headlamp", cam.transform);
+		lamp.AddComponent<Light>().intensity = 0;
+		lamp.AddComponent<light_control>();
+		Component stateScript = Add(cam, state);
+		Add(cam, audioPlayer);
+		if (inventory != "") Add(cam, inventory);
+		if (interaction != "") Add(cam, interaction);
+		cam.AddComponent<OxygenSupply>();
+		cam.AddComponent<InertialMovementWO2>();
+		cam.AddComponent<FreeMouseLook>();
+		cam.AddComponent<MotionBlur>().enabled = false;
+		cam.AddComponent<NoiseEffect>().enabled = false;
+		cam.AddComponent<GraphicsModule>();
+		Fill(cam.AddComponent<EscMenu>()).clickSound = click;
+		ResumeDialog resume = cam.AddComponent<ResumeDialog>();
+		resume.clickSound = click;
+		resume.enabled = false;
+		cam.AddComponent<QuickHelp>();
+		cam.AddComponent<MissionBriefing>().clickSound = click;
+		MiniMap map = Fill(cam.AddComponent<MiniMap>());
+		map.GoalLabel = "Airlock";
+		map.GoalLocation = new Vector2(100, 120);
+		cam.AddComponent<ModuleInfo>();
+		Fill(cam.AddComponent<Achievements>());
+		ExtremeCongrats congrats = Fill(cam.AddComponent<ExtremeCongrats>());
+		congrats.explosionPrefab = Engine.Prefab("Explosion");
+		congrats.explosionPrefab.AddComponent<ParticleEmitter>();
+		cam.AddComponent<Alert>();
+		cam.AddComponent<GlowEffect>();
+		cam.AddComponent<Visor>();
+
+		GameObject debriefing = Obj("Debriefing Camera");
+		debriefing.AddComponent<Camera>();
+		Set(Add(debriefing, gameOver), "clickSound", Audio(debriefing, Clip("click", 0.1f)));
+		debriefing.active = false;
+		Set(stateScript, "mainCamera", cam);
+		Set(stateScript, "debriefingCamera", debriefing);
+		Set(stateScript, "LOC_OF_OBJECTIVE_1", quest.transform);
+
+		// The station's named modules, each with its information trigger.
+		GameObject triggers = Obj("InformationTriggers");
+		for (int i = 0; i < Modules.Length; i++)
+		{
+			GameObject module = Obj(Modules[i], triggers.transform, new Vector3(60 * (i % 5 - 2), 0, 60 + 60 * (i / 5)));
+			module.tag = "InfoTrigger";
+			Box(module, 12, true);
+			module.AddComponent<MeshRenderer>();
+			module.AddComponent<VisibilityReporter>();
+		}
+		return cam;
+	}
+
+	// The airlock's two zones: leaving the outer one leaves the airlock, entering the inner one comes back.
+	internal static void Airlock(string exit, string entry)
+	{
+		Zone(exit, Vector3.zero, 12);
+		Zone(entry, Vector3.zero, 4);
+	}
+
+	private static void Station7()
+	{
+		GameObject cam = Player(7, "State7", "AudioPlayer7", "", "", "GameOver");
+		Set(Add(cam, "AbortMissionDialog7"), "clickSound", cam.transform.Find("Click").audio);
+		((Behaviour)cam.GetComponent("AbortMissionDialog7")).enabled = false;
+		Airlock("AirlockExitTrigger7", "AirlockEntryTrigger7");
+	}
+}
