@@ -133,8 +133,12 @@ public class Host
 				(lamp != null && lamp.intensity > 0 ? ", headlamp on" : "") +
 				(blur != null && blur.enabled ? ", blurred" : ""));
 		}
-		foreach (DrawnControl c in GUI.Drawn)
-			if (c.text.Trim('_', ' ').Length > 0) Engine.Print(c.ToString());
+		var drawn = GUI.Drawn.Where(c => c.text.Trim('_', ' ').Length > 0).Select(c => c.ToString()).ToList();
+		for (int i = 0, n; i < drawn.Count; i += n)
+		{
+			for (n = 1; i + n < drawn.Count && drawn[i + n] == drawn[i]; n++) { }
+			Engine.Print(drawn[i] + (n > 1 ? " x" + n : ""));
+		}
 		foreach (MeshFilter f in Engine.Find<MeshFilter>())
 			Engine.Print(f.name + ": mesh of " + f.mesh.vertices.Length + " vertices in " + f.mesh.subMeshCount + " parts, turned " + f.transform.eulerAngles);
 	}

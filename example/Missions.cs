@@ -152,4 +152,33 @@ public static partial class Scenes
 		((Behaviour)cam.GetComponent("AbortMissionDialog7")).enabled = false;
 		Airlock("AirlockExitTrigger7", "AirlockEntryTrigger7");
 	}
+
+	private static readonly string[,] Tools = { { "Ggun", "Grease Gun" }, { "ratchet", "Ratchet" }, { "hammer", "Hammer" },
+		{ "wrench", "Wrench" }, { "helmet", "Helmet" }, { "tether", "Tether" }, { "IR_camera", "IR Camera" }, { "PGT", "Pistol Grip Tool" },
+		{ "space_measure_tool_1", "Measuring Tool" }, { "multimeter", "Multimeter" }, { "comm_tool", "Communication Tool" } };
+
+	private static void Station3()
+	{
+		GameObject cam = Player(3, "State3", "AudioPlayer3", "Inventory3", "Interaction3", "GameOver3");
+		cam.GetComponent<Interaction3>().layerMask = 1 << 8;
+		Set(Add(cam, "AbortMissionDialog3"), "clickSound", cam.transform.Find("Click").audio);
+		((Behaviour)cam.GetComponent("AbortMissionDialog3")).enabled = false;
+		Airlock("AirlockExitTrigger3", "AirlockEntryTrigger3");
+
+		// The tools drift in random zones about the airlock.
+		GameObject zones = Obj("RandomZones");
+		for (int i = 0; i < 3; i++)
+			Obj("zone" + (i + 1), zones.transform, new Vector3(30 * (i - 1), 0, 25)).transform.localScale = new Vector3(16, 8, 16);
+		for (int i = 0; i < Tools.GetLength(0); i++)
+		{
+			GameObject tool = Obj(Tools[i, 0]);
+			tool.tag = "Minimap Item";
+			tool.layer = 8;
+			Box(tool, 1, false);
+			tool.AddComponent<MeshRenderer>();
+			tool.AddComponent<Rigidbody>();
+			ToolState state = Fill(tool.AddComponent<ToolState>());
+			state.toolName = Tools[i, 1];
+		}
+	}
 }

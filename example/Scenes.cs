@@ -13,6 +13,7 @@ public static partial class Scenes
 			case "Station_Orbit": StationOrbit(); return true;
 			case "Station_Video_Login": StationVideoLogin(); return true;
 			case "Station_7": Station7(); return true;
+			case "Station_3": Station3(); return true;
 		}
 		return false;
 	}

@@ -108,10 +108,18 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody r in Engine.Find<Rigidbody>().ToList()) r.Step(dt);
 			List<Collider> colliders = Engine.Find<Collider>().Where(c => c.Live).ToList();
+			var boxes = new Dictionary<Collider, Vector3[]>();
+			foreach (Collider c in colliders)
+			{
+				Vector3 min, max;
+				c.WorldBox(out min, out max);
+				boxes[c] = new[] { min, max };
+			}
 			var now = new HashSet<KeyValuePair<Collider, Collider>>();
+			List<Collider> moving = colliders.Where(c => c.rigidbody != null).ToList();
 			foreach (Collider trigger in colliders.Where(c => c.isTrigger))
-				foreach (Collider other in colliders.Where(c => c != trigger && c.rigidbody != null))
-					if (Overlap(trigger, other)) now.Add(new KeyValuePair<Collider, Collider>(trigger, other));
+				foreach (Collider other in moving)
+					if (other != trigger && Overlap(boxes[trigger], boxes[other])) now.Add(new KeyValuePair<Collider, Collider>(trigger, other));
 			foreach (var p in now)
 				Send(p, touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var p in touching.Where(p => !now.Contains(p) && !p.Key.destroyed && !p.Value.destroyed).ToList())
@@ -125,11 +133,9 @@ namespace UnityEngine
 			Engine.SendMessage(p.Value.gameObject, message, p.Key);
 		}
 
-		private static bool Overlap(Collider a, Collider b)
+		private static bool Overlap(Vector3[] a, Vector3[] b)
 		{
-			Vector3 amin, amax, bmin, bmax;
-			a.WorldBox(out amin, out amax);
-			b.WorldBox(out bmin, out bmax);
+			Vector3 amin = a[0], amax = a[1], bmin = b[0], bmax = b[1];
 			return amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y && amin.z <= bmax.z && bmin.z <= amax.z;
 		}
 

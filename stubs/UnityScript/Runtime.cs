@@ -54,10 +54,15 @@ namespace Boo.Lang.Runtime
 			if (to == typeof(string)) return value.ToString();
 			if (to == typeof(bool)) return ToBool(value);
 			if (to.IsPrimitive) return Convert.ChangeType(value, to);
-			MethodInfo op = value.GetType().GetMethods().Concat(to.GetMethods())
-				.FirstOrDefault(m => (m.Name == "op_Implicit" || m.Name == "op_Explicit") && m.ReturnType == to && m.GetParameters()[0].ParameterType.IsInstanceOfType(value));
+			MethodInfo op = Implicit(value.GetType(), to);
 			if (op != null) return op.Invoke(null, new[] { value });
 			throw new InvalidCastException("Cannot cast from " + value.GetType().Name + " to " + to.Name);
+		}
+
+		private static MethodInfo Implicit(Type from, Type to)
+		{
+			return from.GetMethods().Concat(to.GetMethods())
+				.FirstOrDefault(m => (m.Name == "op_Implicit" || m.Name == "op_Explicit") && m.ReturnType == to && m.GetParameters()[0].ParameterType.IsAssignableFrom(from));
 		}
 
 		public static string op_Addition(string a, string b) { return a + b; }
@@ -153,7 +158,7 @@ namespace Boo.Lang.Runtime
 			for (int i = 0; i < ps.Length; i++)
 			{
 				Type t = ps[i].ParameterType;
-				if (args[i] == null ? t.IsValueType : !t.IsInstanceOfType(args[i]) && !(t.IsPrimitive && IsNumber(args[i]))) return false;
+				if (args[i] == null ? t.IsValueType : !t.IsInstanceOfType(args[i]) && !(t.IsPrimitive && IsNumber(args[i])) && Implicit(args[i].GetType(), t) == null) return false;
 			}
 			return true;
 		}
