@@ -29,8 +29,9 @@ public class ToolsTests
 			Assert.Equal(0, game.Player.GetComponent<State3>().GetNumToolsCollected());
 			OxygenSupply oxygen = game.Player.GetComponent<OxygenSupply>();
 			oxygen.o2 = 0.5f;
-			game.Do("wait 2", "look hammer", "goto hammer", "key space");
+			game.Do("key escape", "key o", "key c", "wait 2", "look hammer", "goto hammer", "key space");
 			Assert.True(game.Said("[audio Capcom503]"));
+			Assert.True(game.Shows("The hammer is a common tool"));
 			Assert.InRange(oxygen.o2, 0.58f, 0.6f);
 			Assert.False(GameObject.Find("hammer"));
 			Assert.True(game.Shows("Hammer"));
