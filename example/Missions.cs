@@ -129,7 +129,7 @@ public static partial class Scenes
 		GameObject triggers = Obj("InformationTriggers");
 		for (int i = 0; i < Modules.Length; i++)
 		{
-			GameObject module = Obj(Modules[i], triggers.transform, new Vector3(60 * (i % 5 - 2), 0, 60 + 60 * (i / 5)));
+			GameObject module = Obj(Modules[i], triggers.transform, new Vector3(60 * (i % 5 - 2), 0, 100 + 60 * (i / 5)));
 			module.tag = "InfoTrigger";
 			Box(module, 12, true);
 			module.AddComponent<MeshRenderer>();
@@ -180,5 +180,49 @@ public static partial class Scenes
 			ToolState state = Fill(tool.AddComponent<ToolState>());
 			state.toolName = Tools[i, 1];
 		}
+	}
+
+	internal static Animation Anim(GameObject go, params string[] clips)
+	{
+		Animation anim = go.AddComponent<Animation>();
+		foreach (string clip in clips) anim.clips.Add(new AnimationClip { name = clip, length = 3 });
+		return anim;
+	}
+
+	// A cinch on S6: its buckle (Cinch_strap), the strap it holds (strapW2a), its sparkles and its solar array.
+	private static GameObject Cinch(Transform s6, string name, Vector3 position)
+	{
+		GameObject holder = Obj(name, s6, position);
+		GameObject buckle = Obj("Cinch_strap", holder.transform);
+		buckle.layer = 8;
+		Box(buckle, 1, false);
+		Anim(buckle, "unlock");
+		GameObject strap = Obj("strapW2a", buckle.transform, new Vector3(0, 2, 0));
+		strap.layer = 8;
+		strap.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+		Box(strap, 10, false);
+		strap.AddComponent<SkinnedMeshRenderer>();
+		Emitter("Sparkles", buckle.transform);
+		Emitter("SecondarySparkles", buckle.transform);
+		GameObject array = Obj("solarArray", holder.transform, new Vector3(0, 0, 5));
+		Anim(array, "open", "extend");
+		buckle.AddComponent<CinchState>().solarArray = array;
+		Zone("AtWorkSite", new Vector3(0, 0, -3), 4, holder.transform);
+		return holder;
+	}
+
+	private static void Station2()
+	{
+		GameObject cam = Player(2, "State2", "AudioPlayer2", "Inventory2", "Interaction2", "GameOver");
+		cam.GetComponent<Interaction2>().layerMask = 1 << 8;
+		GameObject s6 = Obj("S6_model", null, new Vector3(0, 0, 40));
+		Zone("AtS6Trigger", new Vector3(0, 0, 38), 40);
+		GameObject cinch1 = Cinch(s6.transform, "Cinch1", new Vector3(-15, 0, 0));
+		GameObject cinch2 = Cinch(s6.transform, "Cinch2", new Vector3(15, 0, 0));
+		cinch1.transform.Find("solarArray").gameObject.AddComponent<play_animation_testing>();
+		State2 state = cam.GetComponent<State2>();
+		state.LOC_OF_OBJECTIVE_1 = GameObject.Find("AtS6Trigger").transform;
+		state.LOC_OF_OBJECTIVE_2 = cinch1.transform;
+		state.LOC_OF_OBJECTIVE_3 = cinch2.transform;
 	}
 }

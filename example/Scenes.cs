@@ -14,6 +14,7 @@ public static partial class Scenes
 			case "Station_Video_Login": StationVideoLogin(); return true;
 			case "Station_7": Station7(); return true;
 			case "Station_3": Station3(); return true;
+			case "Station_2": Station2(); return true;
 		}
 		return false;
 	}

@@ -186,26 +186,26 @@ namespace UnityScript.Lang
 	public class Array : CollectionBase
 	{
 		public Array() { }
-		public Array(params object[] items) { foreach (object o in items) List.Add(o); }
+		public Array(params object[] items) { foreach (object o in items) InnerList.Add(o); }
 
-		public static explicit operator Array(System.Array a) { Array r = new Array(); foreach (object o in a) r.List.Add(o); return r; }
+		public static explicit operator Array(System.Array a) { Array r = new Array(); foreach (object o in a) r.InnerList.Add(o); return r; }
 
 		public int length { get { return Count; } }
 
 		public object this[int index]
 		{
-			get { return index < Count ? List[index] : null; }
-			set { while (Count <= index) List.Add(null); List[index] = value; }
+			get { return index < Count ? InnerList[index] : null; }
+			set { while (Count <= index) InnerList.Add(null); InnerList[index] = value; }
 		}
 
-		public void Add(object o) { List.Add(o); }
-		public int Push(object o) { List.Add(o); return Count; }
+		public void Add(object o) { InnerList.Add(o); }
+		public int Push(object o) { InnerList.Add(o); return Count; }
 
 		public object Shift()
 		{
 			if (Count == 0) return null;
-			object o = List[0];
-			List.RemoveAt(0);
+			object o = InnerList[0];
+			InnerList.RemoveAt(0);
 			return o;
 		}
 	}
