@@ -225,4 +225,50 @@ public static partial class Scenes
 		state.LOC_OF_OBJECTIVE_2 = cinch1.transform;
 		state.LOC_OF_OBJECTIVE_3 = cinch2.transform;
 	}
+
+	// A target that Interaction's ray picks by name.
+	internal static GameObject Target(string name, Vector3 position, Transform parent = null)
+	{
+		GameObject target = Obj(name, parent, position);
+		target.layer = 8;
+		Box(target, 1, false);
+		return target;
+	}
+
+	// The torn array sits at the work area the arm reaches (the coordinates WorkAreaTrigger moves itself to).
+	private static void Station4()
+	{
+		GameObject cam = Player(4, "State4", "AudioPlayer4", "Inventory4", "Interaction4", "GameOver");
+		cam.GetComponent<Interaction4>().layerMask = 1 << 8;
+		Vector3 site = new Vector3(-129.7278f, 3.4f, 39.58435f);
+
+		GameObject arm = Obj("Arm_ride", null, new Vector3(0, 0, 12));
+		Anim(arm, "arm_ride", "retract");
+		Obj("Foot_hold", arm.transform);
+		Emitter("ArmEmbarkEmitter", null, true).transform.position = new Vector3(0, 0, 10);
+		Zone("ArmEmbark", new Vector3(0, 0, 10), 4);
+		Obj("Scale_fix", null, site + new Vector3(0, 0, -20));
+		GameObject danger = Zone("DangerZone", site + new Vector3(0, 0, 8), 3);
+		danger.active = false;
+		Zone("ArmDebark", site + new Vector3(0, 0, -20), 4).GetComponent<ArmDebark>().dangerzone = danger;
+		Zone("WorkAreaTrigger", site, 1).transform.localScale = new Vector3(8, 8, 8);
+
+		GameObject panel = Obj("Cut_solar_5b", null, site + new Vector3(0, 0, 6));
+		Anim(panel, "L_move", "R_move");
+		ArrayState array = panel.AddComponent<ArrayState>();
+		array.emitterL1 = Emitter("EmitterL1", panel.transform).particleEmitter;
+		array.emitterL2 = Emitter("EmitterL2", panel.transform).particleEmitter;
+		array.emitterR1 = Emitter("EmitterR1", panel.transform).particleEmitter;
+		array.emitterR2 = Emitter("EmitterR2", panel.transform).particleEmitter;
+		foreach (string cuff in new[] { "Cuff_left", "Cuff_right", "Cuff_center" })
+			Obj(cuff, panel.transform).AddComponent<MeshRenderer>().enabled = false;
+		Target("CuffLeftCollider", site + new Vector3(-2, 1, 3));
+		Target("CuffRightCollider", site + new Vector3(2, 1, 3));
+		Target("RopeLeftCollider", site + new Vector3(-2, -1, 3));
+		Target("RopeRightCollider", site + new Vector3(2, -1, 3));
+
+		State4 state = cam.GetComponent<State4>();
+		state.LOC_OF_OBJECTIVE_1 = arm.transform;
+		state.LOC_OF_OBJECTIVE_2 = panel.transform;
+	}
 }

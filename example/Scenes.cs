@@ -15,6 +15,7 @@ public static partial class Scenes
 			case "Station_7": Station7(); return true;
 			case "Station_3": Station3(); return true;
 			case "Station_2": Station2(); return true;
+			case "Station_4": Station4(); return true;
 		}
 		return false;
 	}

@@ -32,7 +32,8 @@ namespace UnityEngine
 	{
 		public string kind, text;
 		public Rect rect;
-		public bool dim;
+		public Color color;
+		public bool dim { get { return color.r < 1 && color.r == color.g && color.g == color.b; } }
 		public override string ToString() { return kind + " \"" + text.Replace("\n", "\\n").Replace("\t", " ") + "\"" + (dim ? " (dim)" : ""); }
 	}
 
@@ -77,7 +78,7 @@ namespace UnityEngine
 			if (Event.current == null || Event.current.type != EventType.Repaint) return;
 			Texture t = content as Texture;
 			string text = t != null ? "[" + t.name + "]" : Convert.ToString(content) ?? "";
-			drawing.Add(new DrawnControl { kind = kind, text = text, rect = Screen(r), dim = color.r < 1 && color.r == color.g && color.g == color.b });
+			drawing.Add(new DrawnControl { kind = kind, text = text, rect = Screen(r), color = color });
 		}
 
 		private static bool Clicked(Rect r)
@@ -153,7 +154,7 @@ namespace UnityEngine
 
 		public static float HorizontalScrollbar(Rect r, float value, float size, float left, float right)
 		{
-			Record("Bar", r, (right > left ? (size - left) / (right - left) * 100 : 0).ToString("0") + " %");
+			Record("Bar", r, (right > left ? (size - left) / (right - left) * 100 : 0).ToString("0") + " %" + (color.g < color.r ? " (red)" : ""));
 			return value;
 		}
 
