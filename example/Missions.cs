@@ -271,4 +271,60 @@ public static partial class Scenes
 		state.LOC_OF_OBJECTIVE_1 = arm.transform;
 		state.LOC_OF_OBJECTIVE_2 = panel.transform;
 	}
+
+	internal static Material Movie(string name)
+	{
+		return new Material { name = name, mainTexture = new MovieTexture { name = name } };
+	}
+
+	private static void Station5()
+	{
+		GameObject cam = Player(5, "State5", "AudioPlayer5", "Inventory5", "Interaction5", "GameOver");
+		cam.GetComponent<Interaction5>().layerMask = 1 << 8;
+		GameObject armCamera = Obj("Arm Camera", cam.transform);
+		armCamera.AddComponent<Camera>();
+		armCamera.active = false;
+
+		Multimeter meter = cam.AddComponent<Multimeter>();
+		meter.layer_mask = 1 << 9;
+		meter.arm_camera = armCamera;
+		meter.mm_model = Obj("Multimeter Model", cam.transform);
+		Obj("Arm_MM:Layer2", meter.mm_model.transform);
+		meter.mm_model.SetActiveRecursively(false);
+		meter.enabled = false;
+
+		Communicator com = Fill(cam.AddComponent<Communicator>());
+		com.static_movie = Movie("static");
+		com.no_xmit_movie = Movie("no transmission");
+		com.congrats_movie = Movie("congratulations");
+		com.xmit_movie = Movie("transmission");
+		com.arm_camera = armCamera;
+		com.com_model = Obj("Communicator Model", cam.transform);
+		com.com_screen_top = Obj("Screen Top", com.com_model.transform);
+		com.com_screen_top.AddComponent<MeshRenderer>().material = com.static_movie;
+		Audio(com.com_screen_top);
+		com.com_screen_bottom = Obj("Screen Bottom", com.com_model.transform);
+		com.com_screen_bottom.AddComponent<MeshRenderer>().material = com.no_xmit_movie;
+		com.com_model.SetActiveRecursively(false);
+		com.enabled = false;
+
+		GameObject antenna = Obj("L6_antenna", null, new Vector3(0, 0, 30));
+		Emitter("Sparkles", antenna.transform, true);
+		Zone("AntennaLocation", new Vector3(0, 0, 30), 8);
+		Zone("SwitchesLocation", new Vector3(0, 0, 37), 4);
+		GameObject box = Obj("switch_box1_w_ant1b", null, new Vector3(0, 0, 40));
+		box.layer = 9;
+		Box(box, 2, false);
+		for (int i = 1; i <= 5; i++)
+		{
+			Anim(Obj("L6_switch_" + i, box.transform, new Vector3(i - 3, 1.5f, -1)), "on", "off");
+			Target("SW" + i + "Collider", new Vector3(i - 3, 1.5f, 39)).transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+		}
+		box.AddComponent<Switches>();
+
+		State5 state = cam.GetComponent<State5>();
+		state.LOC_OF_OBJECTIVE_1 = antenna.transform;
+		state.LOC_OF_OBJECTIVE_2 = box.transform;
+		state.LOC_OF_OBJECTIVE_3 = box.transform;
+	}
 }

@@ -16,6 +16,7 @@ public static partial class Scenes
 			case "Station_3": Station3(); return true;
 			case "Station_2": Station2(); return true;
 			case "Station_4": Station4(); return true;
+			case "Station_5": Station5(); return true;
 		}
 		return false;
 	}

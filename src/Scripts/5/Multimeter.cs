@@ -21,7 +21,7 @@ public class Multimeter : MonoBehaviour {
 	private Switches switch_box;
 	private int
 		target_voltage							= 0,
-		measured_voltage						= 0,
+		measured_voltage						= int.MinValue,
 		returned_voltage						= 0;
 	private string 
 		target_voltage_s, 

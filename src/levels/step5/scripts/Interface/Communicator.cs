@@ -65,7 +65,7 @@ public class Communicator : MonoBehaviour
 		{
 			//done!
 			state.GetType().GetMethod("SetObjective3Complete").Invoke(state, null);
-			state.GetType().GetMethod("LoadDebriefingScreen").Invoke(state, null);
+			((MonoBehaviour) state).StartCoroutine((IEnumerator) state.GetType().GetMethod("LoadDebriefingScreen").Invoke(state, null));
 			done = true;
 		}
 	}
