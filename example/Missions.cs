@@ -327,4 +327,43 @@ public static partial class Scenes
 		state.LOC_OF_OBJECTIVE_2 = box.transform;
 		state.LOC_OF_OBJECTIVE_3 = box.transform;
 	}
+
+	private static void Station1()
+	{
+		GameObject cam = Player(1, "State1", "AudioPlayer", "Inventory1", "Interaction", "GameOver");
+		cam.GetComponent<Interaction>().layerMask = 1 << 8;
+		Zone("AirlockExitTrigger", Vector3.zero, 12);
+		Anim(Obj("Arm_motion_L1", null, new Vector3(10, 0, 40)), "Move", "Move_hold_1", "Move_hold_2", "Move_mount", "Move_retract")
+			.gameObject.AddComponent<P6AnimationHandler>();
+		Zone("ApproachS5Trigger", new Vector3(0, 0, 25), 20);
+		Zone("AtS5Trigger", new Vector3(0, 0, 42), 10);
+
+		// S5 with the four bolts that hold S6, each under its own parent with its sparkles.
+		GameObject s5 = Obj("s5", null, new Vector3(0, 0, 40));
+		Anim(s5, "impact");
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject holder = Obj("Bolt" + (i + 1), s5.transform, new Vector3(i % 2 == 0 ? -2 : 2, i < 2 ? 1 : -1, 0));
+			Anim(holder, "insert", "impact");
+			Emitter("Sparkles", holder.transform);
+			Target("bolt_S6_uv", Vector3.zero, holder.transform).AddComponent<BoltState>().parent = holder;
+		}
+		s5.transform.Find("Bolt1").gameObject.AddComponent<play_animation>();
+
+		// The zone the arm sweeps, with the two dimensions to measure.
+		GameObject zone = Zone("MeasurementZoneTrigger", new Vector3(0, 0, 45), 4);
+		zone.name = "MeasurementZone";
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject arrow = Target("DimensionArrow", Vector3.zero, Obj("Arrow" + (i + 1), zone.transform, new Vector3(0, 0, i == 0 ? -4 : 0)).transform);
+			arrow.AddComponent<MeshRenderer>().enabled = false;
+			arrow.AddComponent<DimensionArrowState>();
+			Emitter("Sparkles", arrow.transform);
+		}
+		Obj("S6_install 1", Obj("base8", null, new Vector3(0, 0, 46)).transform).AddComponent<MeshRenderer>();
+		Obj("S6_install", null, new Vector3(0, 0, 46)).AddComponent<MeshRenderer>().enabled = false;
+
+		Anim(Zone("trigger1", new Vector3(20, 0, 0), 4), "place");
+		cam.GetComponent<State1>().LOC_OF_OBJECTIVE_1 = s5.transform;
+	}
 }

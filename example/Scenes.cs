@@ -17,6 +17,7 @@ public static partial class Scenes
 			case "Station_2": Station2(); return true;
 			case "Station_4": Station4(); return true;
 			case "Station_5": Station5(); return true;
+			case "Station_1": Station1(); return true;
 		}
 		return false;
 	}
