@@ -366,4 +366,76 @@ public static partial class Scenes
 		Anim(Zone("trigger1", new Vector3(20, 0, 0), 4), "place");
 		cam.GetComponent<State1>().LOC_OF_OBJECTIVE_1 = s5.transform;
 	}
+
+	// The SPHERES experiment: the player steers Sphere1; the Main Camera holds the terminal.
+	private static void Station6()
+	{
+		GameObject cam = Obj("Main Camera", null, new Vector3(0, 2, -6));
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		GameObject overhead = Obj("Overhead Camera", null, new Vector3(0, 10, 0));
+		overhead.AddComponent<Camera>();
+
+		GameObject sphere = Obj("Sphere1");
+		sphere.layer = 2;
+		AudioSource click = Audio(Obj("Click", sphere.transform), Clip("click", 0.1f));
+		Box(sphere, 0.5f, false);
+		sphere.AddComponent<Rigidbody>();
+		Audio(sphere);
+		sphere.AddComponent<User>();
+		LevelInfo info = sphere.AddComponent<LevelInfo>();
+		info.EVANum = 6;
+		info.StateScriptName = "State6";
+		info.AudioPlayerName = "AudioPlayer6";
+		info.InventoryScriptName = info.InteractionScriptName = "";
+		State6 state = sphere.AddComponent<State6>();
+		Fill(sphere.AddComponent<AudioPlayer6>());
+		sphere.AddComponent<OxygenSupply>();
+		sphere.AddComponent<InertialMovementWO2>();
+		sphere.AddComponent<FreeMouseLook>();
+		sphere.AddComponent<GraphicsModule>();
+		Fill(sphere.AddComponent<EscMenu>()).clickSound = click;
+		sphere.AddComponent<TestSuite>().enabled = false;
+		Experiment6 experiment = sphere.AddComponent<Experiment6>();
+		experiment.enabled = false;
+		Followers followers = sphere.AddComponent<Followers>();
+		followers.enabled = false;
+		followers.leader = sphere.transform;
+		followers.followers = new Transform[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject follower = Obj("Sphere" + (i + 2), null, new Vector3(i * 2 - 1, 2, -1));
+			follower.AddComponent<MeshRenderer>();
+			follower.active = false;
+			followers.followers[i] = follower.transform;
+		}
+		ExtremeCongrats congrats = Fill(sphere.AddComponent<ExtremeCongrats>());
+		congrats.explosionPrefab = Engine.Prefab("Explosion");
+		Fill(sphere.AddComponent<Achievements>());
+
+		cam.AddComponent<TerminalMenu>().clickSound = click;
+		cam.AddComponent<ModuleInfo>().obj_with_user = sphere;
+
+		// The course: four obstacles, each with its loop to fly through and its sparkles.
+		GameObject[] obstacles = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject obs = obstacles[i] = Obj("obs" + (i + 1), null, new Vector3(i % 2 == 0 ? -3 : 3, 2, 4 + 4 * i));
+			obs.AddComponent<MeshRenderer>();
+			Emitter("Sparkles", obs.transform);
+			Zone("LoopTrigger", Vector3.zero, 1.5f, obs.transform).GetComponent<LoopTrigger>().loop = obs;
+		}
+		experiment.obs1 = obstacles[0];
+		experiment.obs2 = obstacles[1];
+		experiment.obs3 = obstacles[2];
+		experiment.obs4 = obstacles[3];
+
+		GameObject debriefing = Obj("Debriefing Camera");
+		debriefing.AddComponent<Camera>();
+		debriefing.AddComponent<GameOver6>().clickSound = Audio(debriefing, Clip("click", 0.1f));
+		debriefing.active = false;
+		state.mainCamera = cam;
+		state.overheadCamera = overhead;
+		state.debriefingCamera = debriefing;
+	}
 }

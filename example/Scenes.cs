@@ -18,6 +18,7 @@ public static partial class Scenes
 			case "Station_4": Station4(); return true;
 			case "Station_5": Station5(); return true;
 			case "Station_1": Station1(); return true;
+			case "Station_6": Station6(); return true;
 		}
 		return false;
 	}
