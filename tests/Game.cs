@@ -14,17 +14,17 @@ public sealed class Game : IDisposable
 	public readonly List<string> Heard = new List<string>();
 	public readonly Host Host = new Host();
 	private readonly string prefs;
+	private readonly bool ownsPrefs;
 
 	public Game(string scene = "Station_Orbit", string prefsFile = null)
 	{
 		prefs = prefsFile ?? Path.GetTempFileName();
-		if (prefsFile == null) File.Delete(prefs);
+		ownsPrefs = prefsFile == null;
+		if (ownsPrefs) File.Delete(prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
 		Engine.Output = Heard.Add;
 		Host.Start(scene);
 	}
-
-	public string PrefsFile { get { return prefs; } }
 
 	public Game Do(params string[] commands)
 	{
@@ -51,5 +51,9 @@ public sealed class Game : IDisposable
 	public GameObject Player { get { return Host.Player; } }
 	public T On<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
-	public void Dispose() { Engine.Output = Console.WriteLine; }
+	public void Dispose()
+	{
+		Engine.Output = Console.WriteLine;
+		if (ownsPrefs) File.Delete(prefs);
+	}
 }

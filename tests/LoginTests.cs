@@ -26,10 +26,10 @@ public class LoginTests
 	[Fact]
 	public void ANewProfileIsCreatedThenLoggedIntoAgainFromTheSavedPrefs()
 	{
-		string prefs;
-		using (Game game = new Game())
+		string prefs = Path.GetTempFileName();
+		File.Delete(prefs);
+		using (Game game = new Game("Station_Orbit", prefs))
 		{
-			prefs = game.PrefsFile;
 			game.Do("key space", "type Ada.", "key return");
 			Assert.Contains("Button \"Enter\" (dim)", game.Shown);
 			Assert.True(game.Shows("What Is Your Name"));
