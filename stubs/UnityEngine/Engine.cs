@@ -238,7 +238,7 @@ namespace UnityEngine
 		internal static void StopCoroutinesOf(object owner)
 		{
 			foreach (Coroutine co in coroutines)
-				if (co.owner == owner || co.owner.gameObject == owner) co.done = true;
+				if (ReferenceEquals(co.owner, owner) || ReferenceEquals(co.owner.gameObject, owner)) co.done = true;
 		}
 
 		internal static void Later(float seconds, Action action)
