@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static bool CanStreamedLevelBeLoaded(string name) { return true; }
 		public static float GetStreamProgressForLevel(string name) { return 1; }
-		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
 
 		public static void LoadLevel(string name)
 		{

@@ -8,7 +8,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 
 	public class MovieTexture : Texture
 	{
@@ -59,7 +58,7 @@ namespace UnityEngine
 		public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; } }
 		// Setting the array gives each empty slot a material of its own, as Unity's instances do.
 		public Material[] materials { get { return mats; } set { mats = value.Select(m => m ?? new Material()).ToArray(); } }
-		public bool isVisible { get; internal set; }
+		internal bool visible;
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -80,7 +79,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
 		private float endsAt = -1;
 
 		public bool isPlaying { get { return endsAt >= 0 && (loop || Time.realtimeSinceStartup < endsAt); } }
@@ -97,7 +95,6 @@ namespace UnityEngine
 			if (c != null) Engine.Print("[audio " + c.name + "]");
 		}
 
-		public void Stop() { endsAt = -1; }
 		public void Pause() { endsAt = -1; }
 	}
 
@@ -140,7 +137,6 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing != null && playing.name == name; }
 
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)
@@ -167,7 +163,6 @@ namespace UnityEngine
 		}
 
 		public void CrossFadeQueued(string name) { PlayQueued(name); }
-		public void Stop() { playing = null; queued.Clear(); }
 	}
 
 	public class ParticleEmitter : Component

@@ -8,9 +8,9 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Plus = 43, Minus = 45, Period = 46,
+		None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Plus = 43, Minus = 45, Period = 46,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Equals = 61,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
 		KeypadPeriod = 266, KeypadDivide, KeypadMultiply, KeypadMinus, KeypadPlus, KeypadEnter, KeypadEquals,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow
@@ -22,8 +22,6 @@ namespace UnityEngine
 		private static readonly List<KeyValuePair<KeyCode, bool>> pending = new List<KeyValuePair<KeyCode, bool>>();
 		private static List<Event> events = new List<Event>();
 		private static bool mouseUp, mouseUpPending;
-		internal static float mouseX, mouseY;
-		public static Vector3 mousePosition;
 
 		// The project's input settings: each axis and button with its keys.
 		private static readonly Dictionary<string, KeyCode[][]> axes = new Dictionary<string, KeyCode[][]>
@@ -42,7 +40,6 @@ namespace UnityEngine
 				case "space": return KeyCode.Space;
 				case "escape": case "esc": return KeyCode.Escape;
 				case "backspace": return KeyCode.Backspace;
-				case "tab": return KeyCode.Tab;
 				case "up": return KeyCode.UpArrow;
 				case "down": return KeyCode.DownArrow;
 				case "left": return KeyCode.LeftArrow;
@@ -71,8 +68,8 @@ namespace UnityEngine
 
 		public static float GetAxis(string name)
 		{
-			if (name == "Mouse X") return mouseX;
-			if (name == "Mouse Y") return mouseY;
+			// The host has no mouse motion: its look command turns the player.
+			if (name == "Mouse X" || name == "Mouse Y") return 0;
 			KeyCode[][] keys = Axis(name);
 			return (keys[1].Any(held.Contains) ? 1f : 0f) - (keys[0].Any(held.Contains) ? 1f : 0f);
 		}
@@ -102,17 +99,13 @@ namespace UnityEngine
 		public static void Click(Vector2 point)
 		{
 			mouseUpPending = true;
-			mousePosition = new Vector3(point.x, Screen.height - point.y, 0);
 			events.Add(new Event { type = EventType.MouseUp, mousePosition = point });
 		}
-
-		public static void MoveMouse(float x, float y) { mouseX = x; mouseY = y; }
 
 		internal static void Reset()
 		{
 			held.Clear(); down.Clear(); up.Clear(); pending.Clear(); events.Clear();
 			mouseUp = mouseUpPending = false;
-			mouseX = mouseY = 0;
 		}
 
 		internal static void BeginFrame()

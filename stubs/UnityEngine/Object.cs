@@ -15,7 +15,6 @@ namespace UnityEngine
 		private readonly int id = nextId++;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 
 		// A destroyed object compares equal to null, as in Unity.
 		public static bool operator ==(Object a, Object b)
@@ -31,7 +30,6 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		public static void Destroy(Object o) { if ((object)o != null) Engine.destroyQueue.Add(o); }
-		public static void Destroy(Object o, float t) { if ((object)o != null) Engine.Later(t, () => Engine.destroyQueue.Add(o)); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -146,8 +144,6 @@ namespace UnityEngine
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		// Finds an active object by name, or by path ("Quest/Sparkles"): the last names of its path.
 		public static GameObject Find(string name)
@@ -216,8 +212,7 @@ namespace UnityEngine
 		public ParticleEmitter particleEmitter { get { return gameObject.particleEmitter; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public Light light { get { return gameObject.light; } }
-		public Collider collider { get { return gameObject.collider; } }
+		public Light light { get { return gameObject.GetComponent<Light>(); } }
 
 		internal object MemberwiseCloneComponent() { return MemberwiseClone(); }
 	}
@@ -256,13 +251,9 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 		public int childCount { get { return children.Count; } }
-		public Transform root { get { return parent == null ? this : parent.root; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -296,7 +287,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
@@ -319,12 +309,10 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutinesOf(this); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class Coroutine

@@ -9,11 +9,10 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		internal virtual Vector3 Center { get { return Vector3.zero; } }
 		internal virtual Vector3 Size { get { return Vector3.one; } }
-		internal bool Live { get { return enabled && !destroyed && gameObject.active && !gameObject.destroyed; } }
+		internal bool Live { get { return !destroyed && gameObject.active && !gameObject.destroyed; } }
 
 		internal IEnumerable<Vector3> Corners()
 		{
@@ -70,16 +69,11 @@ namespace UnityEngine
 		internal override Vector3 Size { get { return size; } }
 	}
 
-	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
-		public float mass = 1;
-		public float drag;
-		public bool isKinematic;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		private Vector3 force;
 
@@ -87,14 +81,10 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (!isKinematic)
-			{
-				velocity += force / mass * dt;
-				velocity *= Math.Max(0, 1 - drag * dt);
-				transform.position += velocity * dt;
-				float w = angularVelocity.magnitude;
-				if (w > 0) transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
-			}
+			velocity += force * dt;
+			transform.position += velocity * dt;
+			float w = angularVelocity.magnitude;
+			if (w > 0) transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
 			force = Vector3.zero;
 		}
 	}
@@ -151,7 +141,7 @@ namespace UnityEngine
 				float d = c.Hit(origin, direction);
 				if (d < 0 || d > distance || d >= best) continue;
 				best = d;
-				hit = new RaycastHit { collider = c, distance = d, point = origin + direction * d };
+				hit = new RaycastHit { collider = c, distance = d };
 			}
 			return hit.collider != null;
 		}
@@ -210,8 +200,8 @@ namespace UnityEngine
 					Collider box = go.GetComponent<Collider>() ?? new Collider { gameObject = go };
 					visible = box.Contains(cam.transform.position) || box.Corners().Any(cam.InView) || cam.InView(go.transform.position);
 				}
-				if (visible == r.isVisible) continue;
-				r.isVisible = visible;
+				if (visible == r.visible) continue;
+				r.visible = visible;
 				Engine.SendMessage(go, visible ? "OnBecameVisible" : "OnBecameInvisible", null);
 			}
 		}
