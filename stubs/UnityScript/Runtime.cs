@@ -185,9 +185,6 @@ namespace UnityScript.Lang
 	// UnityScript's growable array: setting an index past its end grows it.
 	public class Array : CollectionBase
 	{
-		public Array() { }
-		public Array(params object[] items) { foreach (object o in items) InnerList.Add(o); }
-
 		public static explicit operator Array(System.Array a) { Array r = new Array(); foreach (object o in a) r.InnerList.Add(o); return r; }
 
 		public int length { get { return Count; } }
