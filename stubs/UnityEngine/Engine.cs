@@ -64,9 +64,6 @@ namespace UnityEngine
 		{
 			List<GameObject> old = objects;
 			objects = new List<GameObject>();
-			coroutines.Clear();
-			timers.Clear();
-			destroyQueue.Clear();
 			building = true;
 			bool built;
 			try { built = SceneBuilder(name); }
@@ -78,6 +75,9 @@ namespace UnityEngine
 				return;
 			}
 			foreach (GameObject go in old) go.destroyed = true;
+			coroutines.Clear();
+			timers.Clear();
+			destroyQueue.Clear();
 			LoadedLevel = name;
 			Time.levelStart = Time.time;
 			Print("[scene " + name + "]");
@@ -135,15 +135,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.destroyed || !go.active) continue;
-				foreach (Component c in go.components.ToArray())
-				{
-					MonoBehaviour m = c as MonoBehaviour;
-					if (m != null && m.enabled && !m.destroyed && m.awoken && go.active) yield return m;
-				}
-			}
+			return Find<MonoBehaviour>().Where(m => m.enabled && !m.destroyed && m.awoken && m.gameObject.active);
 		}
 
 		private static void RunStarts()
