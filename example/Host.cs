@@ -104,7 +104,9 @@ public class Host
 
 	public void Look(string name)
 	{
-		Player.transform.LookAt(Target(name).transform);
+		GameObject target = Target(name);
+		BoxCollider box = target.GetComponent<BoxCollider>();
+		Player.transform.LookAt(box != null ? target.transform.TransformPoint(box.center) : target.transform.position);
 		Engine.Frame();
 	}
 

@@ -32,6 +32,7 @@ public class RepairTests
 			Assert.True(GameObject.Find("DangerZone"));
 			Assert.True(game.Player.GetComponent<InertialMovementWO2>().enabled);
 			Assert.Equal(GameObject.Find("Scale_fix").transform, game.Player.transform.parent);
+			Assert.True((GameObject.Find("ArmDebark").transform.position - game.Player.transform.position).magnitude < 0.01f);
 			Assert.True(game.Said("[animation Arm_ride retract]"));
 			game.Do("wait 3", "goto WorkAreaTrigger", "wait 5");
 			Assert.True(game.Said("[audio Capcom72]"));

@@ -232,9 +232,13 @@ namespace UnityEngine
 			get { return parentTransform; }
 			set
 			{
+				Vector3 worldPosition = position;
+				Quaternion worldRotation = rotation;
 				if (parentTransform != null) parentTransform.children.Remove(this);
 				parentTransform = value;
 				if (value != null) value.children.Add(this);
+				position = worldPosition;
+				rotation = worldRotation;
 			}
 		}
 
