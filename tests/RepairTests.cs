@@ -23,8 +23,9 @@ public class RepairTests
 			Assert.False(game.Player.GetComponent<InertialMovementWO2>().enabled);
 			Assert.Equal("", game.Player.GetComponent<MiniMap>().GoalLabel);
 			Assert.True(game.Said("[audio Capcom75]"));
-			game.Do("wait 6");
+			game.Do("wait 1", "goto Cut_solar_5b", "goto ArmEmbark", "wait 5");
 			Assert.True(game.Said("[animation Arm_ride arm_ride]"));
+			Assert.Single(game.Heard, l => l.Contains("[audio Capcom75]"));
 			game.Do("wait 19");
 			Assert.True(game.Said("[audio Capcom77]"));
 			game.Do("goto ArmDebark");

@@ -22,7 +22,9 @@ public class SpheresTests
 
 			game.Do("key 1");
 			Assert.True(game.Shows("Initializing diagnostic suite ..."));
-			game.Do("wait 1.1");
+			game.Do("wait 0.5", "key 2", "wait 0.6");
+			Assert.False(game.Player.GetComponent<Experiment6>().enabled);
+			Assert.False(game.Said("layout group(s) open"));
 			Assert.False(game.Shows("Please make a selection:"));
 			Assert.Equal(7, GUI.Drawn.Single(c => c.text.StartsWith("Diagnostic Test Progress")).text.Split('\n').Count(l => l.StartsWith("[  ]")));
 			game.Do("wait 6");
@@ -51,6 +53,7 @@ public class SpheresTests
 		{
 			game.Do("key 2");
 			Assert.True(game.Shows("Preparing experiment ..."));
+			Assert.False(game.Said("layout group(s) open"));
 			game.Do("wait 12");
 			Assert.True(game.Said("[audio Capcom142]"));
 			Assert.Equal(Color.red.ToString(), GameObject.Find("obs1").renderer.material.color.ToString());

@@ -30,6 +30,7 @@ public class ArmEmbark : MonoBehaviour {
 		
 		// Do this stuff once!
 		if (triggered == false){
+		triggered = true;
 
 		// Player rocket/steering controls and any undue influences
 		mainCamera.rigidbody.velocity = Vector3.zero; // turn off current velocity
@@ -64,9 +65,6 @@ public class ArmEmbark : MonoBehaviour {
 		audioPlayer.Play("Capcom64");
 		audioPlayer.Play("Capcom65");
 		audioPlayer.Play("Capcom77");
-		
-		// Only do this once!
-		triggered = true;
 		}
 		
 		yield return null;

@@ -14,6 +14,7 @@ public class TerminalMenu : MonoBehaviour
     private Experiment6 experiment;
     private bool terminalBooted = false;
     private bool diagnosticsCompleted = false;
+    private bool selectionPending = false;
     public AudioSource clickSound;
     private Color guiColor;
     private Color guiColorDim;
@@ -64,6 +65,7 @@ public class TerminalMenu : MonoBehaviour
       if (this.battery) this.battery.Freeze(true);
       if (this.sphere) ((dynamic)this.sphere.GetComponent(typeof(InertialMovementWO2))).enabled = false;
       this.outputText = string.Empty;
+      this.selectionPending = false;
       Screen.lockCursor = false;
       Screen.showCursor = true;
     }
@@ -100,7 +102,7 @@ public class TerminalMenu : MonoBehaviour
       GUILayout.Label("\n\nPlease make a selection:\n----------------------------------------", "heading");
 		
       GUILayout.BeginHorizontal();
-      if (GUILayout.Button(this.diagnosticsText, "heading") || (Event.current.type.Equals(EventType.KeyUp) && (Event.current.keyCode == KeyCode.Alpha1 || Event.current.keyCode == KeyCode.Keypad1)))
+      if ((GUILayout.Button(this.diagnosticsText, "heading") || (Event.current.type.Equals(EventType.KeyUp) && (Event.current.keyCode == KeyCode.Alpha1 || Event.current.keyCode == KeyCode.Keypad1))) && !this.selectionPending)
       {
         Event.current.Use();
         if (this.clickSound) this.clickSound.Play();
@@ -111,6 +113,9 @@ public class TerminalMenu : MonoBehaviour
         else
         {
           this.outputText = "Initializing diagnostic suite ...";
+          GUILayout.EndHorizontal();
+          GUILayout.EndVertical();
+          this.selectionPending = true;
           yield return new WaitForSeconds(1);
           this.testSuite.enabled = true;
           this.CloseTerminalMenu();
@@ -125,11 +130,13 @@ public class TerminalMenu : MonoBehaviour
       }
       GUILayout.EndHorizontal();
 		
-      if (GUILayout.Button(this.experimentText, "heading") || (Event.current.type.Equals(EventType.KeyUp) && (Event.current.keyCode == KeyCode.Alpha2 || Event.current.keyCode == KeyCode.Keypad2)))
+      if ((GUILayout.Button(this.experimentText, "heading") || (Event.current.type.Equals(EventType.KeyUp) && (Event.current.keyCode == KeyCode.Alpha2 || Event.current.keyCode == KeyCode.Keypad2))) && !this.selectionPending)
       {
         Event.current.Use();
         if (this.clickSound) this.clickSound.Play();
         this.outputText = "Preparing experiment ...";
+        GUILayout.EndVertical();
+        this.selectionPending = true;
         yield return new WaitForSeconds(1);
         ((dynamic)this.experiment).enabled = true;
         this.CloseTerminalMenu();

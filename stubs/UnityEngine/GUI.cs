@@ -65,6 +65,7 @@ namespace UnityEngine
 					offset = Vector2.zero;
 					GUILayout.Reset();
 					Engine.SendTo(m, "OnGUI");
+					if (GUILayout.Open > 0) Engine.Print("[error] " + m.GetType().Name + ".OnGUI left " + GUILayout.Open + " layout group(s) open");
 				}
 				if (e.type == EventType.Repaint) Drawn = drawing;
 			}
@@ -191,6 +192,7 @@ namespace UnityEngine
 			return r;
 		}
 		internal static void Reset() { horizontal.Clear(); cursor = Vector2.zero; }
+		internal static int Open { get { return horizontal.Count; } }
 
 		public static void Label(string text, GUIStyle style) { GUI.Label(GUI.Layout(text), text); }
 		public static bool Button(string text, GUIStyle style) { return GUI.Button(GUI.Layout(text), text); }
