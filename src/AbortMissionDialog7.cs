@@ -25,8 +25,8 @@ public class AbortMissionDialog7 : MonoBehaviour
 
 	public void OnGUI()
 	{
-		GUI.BeginGroup(checked(new Rect((float)(Screen.width / 2 - GROUP_WIDTH / 2), (float)(Screen.height / 2 - GROUP_HEIGHT / 2), (float)GROUP_WIDTH, (float)GROUP_HEIGHT)));
-		GUI.Box(new Rect(0f, 0f, (float)GROUP_WIDTH, (float)GROUP_HEIGHT), "\nComplete the mission?");
+		GUI.BeginGroup(checked(new Rect(Screen.width / 2 - GROUP_WIDTH / 2, Screen.height / 2 - GROUP_HEIGHT / 2, GROUP_WIDTH, GROUP_HEIGHT)));
+		GUI.Box(new Rect(0f, 0f, GROUP_WIDTH, GROUP_HEIGHT), "\nComplete the mission?");
 		if (GUI.Button(new Rect(10f, 50f, 90f, 25f), "Complete") || (Event.current.type.Equals((object)EventType.KeyUp) && Event.current.keyCode == KeyCode.C))
 		{
 			Event.current.Use();
@@ -41,8 +41,8 @@ public class AbortMissionDialog7 : MonoBehaviour
 			clickSound.Play();
 			state.DismissAbortDialog();
 		}
-		GUI.Label(new Rect((float)checked(10 + 20), 55f, 90f, 25f), "_");
-		GUI.Label(new Rect((float)checked(110 + 26), 55f, 90f, 25f), "_");
+		GUI.Label(new Rect(checked(10 + 20), 55f, 90f, 25f), "_");
+		GUI.Label(new Rect(checked(110 + 26), 55f, 90f, 25f), "_");
 		GUI.EndGroup();
 	}
 

@@ -17,7 +17,7 @@ public class Alert : MonoBehaviour
 	{
 		if(on)
 		{
-			GUI.skin = ((GUISkin)(((GUISkin)Boo.Lang.Runtime.RuntimeServices.Coerce(guiSkin, typeof(GUISkin))))) as GUISkin;
+			GUI.skin = (GUISkin)Boo.Lang.Runtime.RuntimeServices.Coerce(guiSkin, typeof(GUISkin));
 			GUI.color = alertColor;
 			int w = msg.Length*8;
 			GUI.Box(new Rect(Screen.width/2 - w/2,175,w,50),"\n"+msg);
@@ -28,7 +28,7 @@ public class Alert : MonoBehaviour
 
 	public void Flash(object m)
 	{
-		msg = (string)((string)Boo.Lang.Runtime.RuntimeServices.Coerce(m, typeof(string)));
+		msg = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(m, typeof(string));
 		t = (int)Time.time;
 		on = true;
 	}

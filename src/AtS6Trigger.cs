@@ -21,7 +21,7 @@ public class AtS6Trigger : MonoBehaviour
 
 	public void Start()
 	{
-		GameObject gameObject = (GameObject) GameObject.Find("Main Camera");
+		GameObject gameObject = GameObject.Find("Main Camera");
 		state = (State2) gameObject.GetComponent(typeof(State2));
 		playerCollider = (Collider) gameObject.GetComponent(typeof(Collider));
 		alert = (Alert) gameObject.GetComponent(typeof(Alert));

@@ -142,18 +142,18 @@ public class AudioPlayer2 : MonoBehaviour, IEvaluationDomainProvider
 
 	public void Start()
 	{
-		guiSkin = (object)Resources.Load("StationSkin");
-		ShowCaptions = UnityRuntimeServices.Invoke(((Component)this).gameObject.GetComponent("User"), "GetClosedCaptions", new object[0], typeof(MonoBehaviour));
+		guiSkin = Resources.Load("StationSkin");
+		ShowCaptions = UnityRuntimeServices.Invoke(gameObject.GetComponent("User"), "GetClosedCaptions", new object[0], typeof(MonoBehaviour));
 	}
 
 	public void Play(object n)
 	{
 		AudioPlayer2 audioPlayer = this;
-		if (!((Component)this).audio.isPlaying)
+		if (!audio.isPlaying)
 		{
 			audioPlayer.AssignClip(n);
 			t = Time.time;
-			((Component)this).audio.Play();
+			audio.Play();
 			if (!RuntimeServices.ToBool(ShowCaptions) && !RuntimeServices.EqualityOperator(n, "Capcom8"))
 			{
 				return;
@@ -170,13 +170,13 @@ public class AudioPlayer2 : MonoBehaviour, IEvaluationDomainProvider
 		}
 		else
 		{
-			((MonoBehaviour)this).StartCoroutine_Auto(audioPlayer.DelayPlay(n, Time.time - t));
+			StartCoroutine_Auto(audioPlayer.DelayPlay(n, Time.time - t));
 		}
 	}
 
 	public IEnumerator DelayPlay(object n, object dt)
 	{
-		yield return new WaitForSeconds(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Subtraction", ((Component)this).audio.clip.length, dt), 0.5f)));
+		yield return new WaitForSeconds(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Subtraction", audio.clip.length, dt), 0.5f)));
 		Play(n);
 	}
 
@@ -184,7 +184,7 @@ public class AudioPlayer2 : MonoBehaviour, IEvaluationDomainProvider
 	{
 		ClipContext clipContext = new ClipContext(this);
 		clipContext.n = n;
-		((Component)this).audio.clip = (AudioClip)RuntimeServices.Coerce(Evaluator.Eval(clipContext, (string)RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", "s", clipContext.n), typeof(string))), typeof(AudioClip));
+		audio.clip = (AudioClip)RuntimeServices.Coerce(Evaluator.Eval(clipContext, (string)RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", "s", clipContext.n), typeof(string))), typeof(AudioClip));
 		cMsg = (string)RuntimeServices.Coerce(Evaluator.Eval(clipContext, (string)RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", "c", clipContext.n), typeof(string))), typeof(string));
 	}
 
@@ -204,9 +204,9 @@ public class AudioPlayer2 : MonoBehaviour, IEvaluationDomainProvider
 		{
 			GUI.skin = (GUISkin)RuntimeServices.Coerce(guiSkin, typeof(GUISkin));
 			int num = checked(cMsg.Length * 8);
-			GUI.Box(new Rect((float)checked(Screen.width / 2 - num / 2), 75f, num, 50f), RuntimeServices.op_Addition("\n", cMsg));
+			GUI.Box(new Rect(checked(Screen.width / 2 - num / 2), 75f, num, 50f), RuntimeServices.op_Addition("\n", cMsg));
 			float num2 = Time.time - t;
-			if (num2 > ((Component)this).audio.clip.length)
+			if (num2 > audio.clip.length)
 			{
 				cOn = false;
 			}

@@ -103,7 +103,7 @@ public class AudioPlayer5 : MonoBehaviour
 	public IEnumerator DelayPlay ( object n, object dt)
 	{
 		//Allow about half a second to hear the end of the audio clip we cut off
-		yield return new WaitForSeconds(((float)(audio.clip.length - (float)dt)) + 0.5f);
+		yield return new WaitForSeconds(audio.clip.length - (float)dt + 0.5f);
 		Play(n);
 	}
 

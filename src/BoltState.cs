@@ -38,7 +38,7 @@ public class BoltState : MonoBehaviour
 	
 	public void ToggleSparkles()
 	{
-		ParticleEmitter particles = (ParticleEmitter)GameObject.Find(RuntimeServices.op_Addition(parent.name, "/Sparkles")).particleEmitter;
+		ParticleEmitter particles = GameObject.Find(RuntimeServices.op_Addition(parent.name, "/Sparkles")).particleEmitter;
 		particles.emit = !particles.emit;
 	}
 	

@@ -86,7 +86,7 @@ public class Inventory2 : UnityEngine.MonoBehaviour
         if (this.showGUI == true)
         {
             UnityEngine.GUI.skin = (UnityEngine.GUISkin)Boo.Lang.Runtime.RuntimeServices.Coerce(this.guiSkin, typeof(UnityEngine.GUISkin));
-            UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new object[]{new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2 - this.retW / 2 + 3), (float)(UnityEngine.Screen.height / 2 - this.retH / 2), (float)this.retW, (float)this.retH), this.GetActiveToolReticle()}, typeof(UnityEngine.MonoBehaviour));
+            UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(UnityEngine.GUI), "Label", new object[]{new UnityEngine.Rect(UnityEngine.Screen.width / 2 - this.retW / 2 + 3, UnityEngine.Screen.height / 2 - this.retH / 2, this.retW, this.retH), this.GetActiveToolReticle()}, typeof(UnityEngine.MonoBehaviour));
         }
     }
     

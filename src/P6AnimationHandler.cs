@@ -15,7 +15,7 @@ public class P6AnimationHandler : MonoBehaviour
 
 	public void Start()
 	{
-		mainCamera = (GameObject) GameObject.Find("Main Camera");
+		mainCamera = GameObject.Find("Main Camera");
 		state = (State1) mainCamera.GetComponent(typeof(State1));
 	}
 
@@ -24,35 +24,35 @@ public class P6AnimationHandler : MonoBehaviour
 		object obj = n;
 		if (RuntimeServices.EqualityOperator(obj, 0))
 		{
-			((Component) this).animation.CrossFadeQueued("Move");
+			animation.CrossFadeQueued("Move");
 		}
 		else if (RuntimeServices.EqualityOperator(obj, 1))
 		{
-			((Component) this).animation.CrossFadeQueued("Move_hold_1");
+			animation.CrossFadeQueued("Move_hold_1");
 		}
 		else if (RuntimeServices.EqualityOperator(obj, 2))
 		{
-			((Component) this).animation.CrossFadeQueued("Move_hold_2");
+			animation.CrossFadeQueued("Move_hold_2");
 		}
 		else if (RuntimeServices.EqualityOperator(obj, 3))
 		{
-			((Component) this).animation.CrossFadeQueued("Move_mount");
+			animation.CrossFadeQueued("Move_mount");
 		}
 		else if (RuntimeServices.EqualityOperator(obj, 4))
 		{
-			((Component) this).animation.CrossFadeQueued("Move_retract");
+			animation.CrossFadeQueued("Move_retract");
 		}
 		return true;
 	}
 
 	public bool IsPlaying()
 	{
-		return ((Component) this).animation.isPlaying;
+		return animation.isPlaying;
 	}
 
 	public float Length()
 	{
-		return ((Component) this).animation.clip.length;
+		return animation.clip.length;
 	}
 
 	public void Update()

@@ -101,14 +101,14 @@ public class State1 : MonoBehaviour
 
 	public void Start()
 	{
-		user = (User) ((Component) this).gameObject.GetComponent(typeof(User));
-		oxygenSupply = (OxygenSupply) ((Component) this).gameObject.GetComponent(typeof(OxygenSupply));
-		minimap = (MiniMap) ((Component) this).gameObject.GetComponent(typeof(MiniMap));
-		inventory = (Inventory1) ((Component) this).gameObject.GetComponent(typeof(Inventory1));
-		moduleInfo = (ModuleInfo) ((Component) this).gameObject.GetComponent(typeof(ModuleInfo));
-		audioPlayer = (AudioPlayer) ((Component) this).gameObject.GetComponent(typeof(AudioPlayer));
-		xtrmGrats = (ExtremeCongrats) ((Component) this).gameObject.GetComponent(typeof(ExtremeCongrats));
-		quest_arrow = (QuestArrow) ((Component) this).gameObject.GetComponentInChildren(typeof(QuestArrow));
+		user = (User) gameObject.GetComponent(typeof(User));
+		oxygenSupply = (OxygenSupply) gameObject.GetComponent(typeof(OxygenSupply));
+		minimap = (MiniMap) gameObject.GetComponent(typeof(MiniMap));
+		inventory = (Inventory1) gameObject.GetComponent(typeof(Inventory1));
+		moduleInfo = (ModuleInfo) gameObject.GetComponent(typeof(ModuleInfo));
+		audioPlayer = (AudioPlayer) gameObject.GetComponent(typeof(AudioPlayer));
+		xtrmGrats = (ExtremeCongrats) gameObject.GetComponent(typeof(ExtremeCongrats));
+		quest_arrow = (QuestArrow) gameObject.GetComponentInChildren(typeof(QuestArrow));
 		quest_arrow.SetGoal(LOC_OF_OBJECTIVE_1);
 		Screen.lockCursor = true;
 	}

@@ -45,7 +45,7 @@ public class TerminalMenu : MonoBehaviour
       this.battery.Freeze(true);
 		
       // deactivate inertial controls to prevent cursor from doing weird things
-      ((dynamic)this.sphere.GetComponent(typeof(InertialMovementWO2))).enabled = false;
+      ((Behaviour)this.sphere.GetComponent(typeof(InertialMovementWO2))).enabled = false;
 		
       // set GUI defaults
       this.guiColor = new Color(1, 1, 1, 1);
@@ -63,7 +63,7 @@ public class TerminalMenu : MonoBehaviour
         this.diagnosticsCompleted = ((dynamic)this.stats).GetObjective1Complete();
       }
       if (this.battery) this.battery.Freeze(true);
-      if (this.sphere) ((dynamic)this.sphere.GetComponent(typeof(InertialMovementWO2))).enabled = false;
+      if (this.sphere) ((Behaviour)this.sphere.GetComponent(typeof(InertialMovementWO2))).enabled = false;
       this.outputText = string.Empty;
       this.selectionPending = false;
       Screen.lockCursor = false;
@@ -138,7 +138,7 @@ public class TerminalMenu : MonoBehaviour
         GUILayout.EndVertical();
         this.selectionPending = true;
         yield return new WaitForSeconds(1);
-        ((dynamic)this.experiment).enabled = true;
+        this.experiment.enabled = true;
         this.CloseTerminalMenu();
         yield break;
       }
@@ -159,7 +159,7 @@ public class TerminalMenu : MonoBehaviour
     {
       ((dynamic)this.stats).SetTerminalMenuActive(false);
       this.battery.Freeze(false);
-      ((dynamic)this.sphere.GetComponent(typeof(InertialMovementWO2))).enabled = true;
+      ((Behaviour)this.sphere.GetComponent(typeof(InertialMovementWO2))).enabled = true;
       this.enabled = false;
     }
 

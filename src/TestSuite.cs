@@ -257,7 +257,7 @@ public class TestSuite : MonoBehaviour
 	public void OnGUI()
 	{
 		GUI.skin = (GUISkin)RuntimeServices.Coerce(guiBodyStyle, typeof(GUISkin));
-		GUI.Box(new Rect((float)((float)screenPos.x - (float)(list_width / 2)), (float)((float)Screen.height - screenPos.y), (float)list_width, (float)list_height), checklist);
+		GUI.Box(new Rect(screenPos.x - list_width / 2, Screen.height - screenPos.y, list_width, list_height), checklist);
 	}
 
 	public void UpdateTestString()

@@ -16,13 +16,13 @@ public class AbortMissionDialog3 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		state = (State3)((Component)this).gameObject.GetComponent(typeof(State3));
+		state = (State3)gameObject.GetComponent(typeof(State3));
 	}
 
 	public virtual void OnGUI()
 	{
-		GUI.BeginGroup(new Rect((float)(Screen.width / 2 - GROUP_WIDTH / 2), (float)(Screen.height / 2 - GROUP_HEIGHT / 2), (float)GROUP_WIDTH, (float)GROUP_HEIGHT));
-		GUI.Box(new Rect(0f, 0f, (float)GROUP_WIDTH, (float)GROUP_HEIGHT), "\nComplete the mission?");
+		GUI.BeginGroup(new Rect(Screen.width / 2 - GROUP_WIDTH / 2, Screen.height / 2 - GROUP_HEIGHT / 2, GROUP_WIDTH, GROUP_HEIGHT));
+		GUI.Box(new Rect(0f, 0f, GROUP_WIDTH, GROUP_HEIGHT), "\nComplete the mission?");
 		if (GUI.Button(new Rect(10f, 50f, 90f, 25f), "Complete") || Enum.Equals(Event.current.type, EventType.KeyUp) && Event.current.keyCode == KeyCode.C)
 		{
 			Event.current.Use();
@@ -37,8 +37,8 @@ public class AbortMissionDialog3 : MonoBehaviour
 			clickSound.Play();
 			state.DismissAbortDialog();
 		}
-		GUI.Label(new Rect((float)(10 + 20), 55f, 90f, 25f), "_");
-		GUI.Label(new Rect((float)(110 + 26), 55f, 90f, 25f), "_");
+		GUI.Label(new Rect(10 + 20, 55f, 90f, 25f), "_");
+		GUI.Label(new Rect(110 + 26, 55f, 90f, 25f), "_");
 		GUI.EndGroup();
 	}
 

@@ -156,17 +156,17 @@ public class AudioPlayer3 : MonoBehaviour, IEvaluationDomainProvider
 	public virtual void Start()
 	{
 		guiSkin = Resources.Load("StationSkin");
-		ShowCaptions = UnityRuntimeServices.Invoke(((Component)this).gameObject.GetComponent("User"), "GetClosedCaptions", new object[0], typeof(MonoBehaviour));
+		ShowCaptions = UnityRuntimeServices.Invoke(gameObject.GetComponent("User"), "GetClosedCaptions", new object[0], typeof(MonoBehaviour));
 	}
 
 	public virtual void Play(object n)
 	{
 		AudioPlayer3 audioPlayer = this;
-		if (!((Component)this).audio.isPlaying)
+		if (!audio.isPlaying)
 		{
 			audioPlayer.AssignClip(n);
 			t = Time.time;
-			((Component)this).audio.Play();
+			audio.Play();
 			if (RuntimeServices.ToBool(ShowCaptions) || RuntimeServices.EqualityOperator(n, "Capcom8"))
 			{
 				if (cMsg != null && cMsg != string.Empty)
@@ -183,7 +183,7 @@ public class AudioPlayer3 : MonoBehaviour, IEvaluationDomainProvider
 
 	public virtual IEnumerator DelayPlay(object n, object dt)
 	{
-		yield return new WaitForSeconds(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Subtraction", ((Component)this).audio.clip.length, dt), 0.5f)));
+		yield return new WaitForSeconds(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Subtraction", audio.clip.length, dt), 0.5f)));
 		Play(n);
 	}
 
@@ -191,7 +191,7 @@ public class AudioPlayer3 : MonoBehaviour, IEvaluationDomainProvider
 	{
 		ClipEvaluationContext context = new ClipEvaluationContext(this);
 		context.n = n;
-		((Component)this).audio.clip = (AudioClip)RuntimeServices.Coerce(Evaluator.Eval(context, (string)RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", "s", context.n), typeof(string))), typeof(AudioClip));
+		audio.clip = (AudioClip)RuntimeServices.Coerce(Evaluator.Eval(context, (string)RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", "s", context.n), typeof(string))), typeof(AudioClip));
 		cMsg = (string)RuntimeServices.Coerce(Evaluator.Eval(context, (string)RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", "c", context.n), typeof(string))), typeof(string));
 	}
 
@@ -217,9 +217,9 @@ public class AudioPlayer3 : MonoBehaviour, IEvaluationDomainProvider
 				boxHeight += 10 * (boxWidth / (Screen.width - 400) - 1);
 				boxWidth = Screen.width - 400;
 			}
-			GUI.Box(new Rect((float)(Screen.width / 2 - boxWidth / 2), 75f, (float)boxWidth, (float)boxHeight), RuntimeServices.op_Addition("\n", cMsg));
+			GUI.Box(new Rect(Screen.width / 2 - boxWidth / 2, 75f, boxWidth, boxHeight), RuntimeServices.op_Addition("\n", cMsg));
 			float elapsed = Time.time - t;
-			if (elapsed > ((Component)this).audio.clip.length)
+			if (elapsed > audio.clip.length)
 			{
 				cOn = false;
 			}

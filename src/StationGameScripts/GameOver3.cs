@@ -58,12 +58,12 @@ public class GameOver3 : MonoBehaviour
 	{
 		GameOver3 gameOver = this;
 		GUI.skin = (GUISkin)RuntimeServices.Coerce(guiSkin, typeof(GUISkin));
-		GUI.Box(new Rect(20f, 20f, (float)(Screen.width - 40), (float)(Screen.height - 40)), string.Empty);
-		GUI.BeginGroup(new Rect((float)(Screen.width / 2 - GROUP_WIDTH / 2), (float)(Screen.height / 2 - GROUP_HEIGHT / 2), (float)GROUP_WIDTH, (float)GROUP_HEIGHT));
+		GUI.Box(new Rect(20f, 20f, Screen.width - 40, Screen.height - 40), string.Empty);
+		GUI.BeginGroup(new Rect(Screen.width / 2 - GROUP_WIDTH / 2, Screen.height / 2 - GROUP_HEIGHT / 2, GROUP_WIDTH, GROUP_HEIGHT));
 		user.DrawStats();
 		gameOver.ShowMissionStats();
 		GUI.backgroundColor = guiColorAttn;
-		if (GUI.Button(new Rect((float)(700 - BUTTON_WIDTH), (float)(20 + BUTTON_HEIGHT + PAD + 420 + PAD), (float)BUTTON_WIDTH, (float)BUTTON_HEIGHT), "Done") || Enum.Equals(Event.current.type, EventType.KeyUp) && (Event.current.keyCode == KeyCode.D || (int)Event.current.keyCode == 271 || Event.current.keyCode == KeyCode.Return || Event.current.keyCode == KeyCode.Escape))
+		if (GUI.Button(new Rect(700 - BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD + 420 + PAD, BUTTON_WIDTH, BUTTON_HEIGHT), "Done") || Enum.Equals(Event.current.type, EventType.KeyUp) && (Event.current.keyCode == KeyCode.D || (int)Event.current.keyCode == 271 || Event.current.keyCode == KeyCode.Return || Event.current.keyCode == KeyCode.Escape))
 		{
 			Event.current.Use();
 			clickSound.Play();
@@ -71,12 +71,12 @@ public class GameOver3 : MonoBehaviour
 			user.StayLoggedIn();
 			Application.LoadLevel("Station_Video_Login");
 		}
-		GUI.Label(new Rect((float)(700 - BUTTON_WIDTH + 36), (float)(25 + BUTTON_HEIGHT + PAD + 420 + PAD), (float)BUTTON_WIDTH, (float)BUTTON_HEIGHT), "_");
+		GUI.Label(new Rect(700 - BUTTON_WIDTH + 36, 25 + BUTTON_HEIGHT + PAD + 420 + PAD, BUTTON_WIDTH, BUTTON_HEIGHT), "_");
 		GUI.backgroundColor = guiColor;
 		if (loading)
 		{
 			GUI.color = guiColorAttn;
-			GUI.Label(new Rect((float)(20 + TEXTFIELD_WIDTH + BUTTON_WIDTH), (float)(20 + BUTTON_HEIGHT + PAD + 420 + PAD + PAD), (float)(BUTTON_WIDTH * 2), (float)BUTTON_HEIGHT), "LOADING ...", "heading");
+			GUI.Label(new Rect(20 + TEXTFIELD_WIDTH + BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD + 420 + PAD + PAD, BUTTON_WIDTH * 2, BUTTON_HEIGHT), "LOADING ...", "heading");
 			GUI.color = guiColor;
 		}
 		GUI.EndGroup();
@@ -85,10 +85,10 @@ public class GameOver3 : MonoBehaviour
 	public virtual void ShowMissionStats()
 	{
 		GameOver3 gameOver = this;
-		GUI.Label(new Rect((float)(20 + TEXTFIELD_WIDTH + BUTTON_WIDTH), 20f, (float)(290 + BUTTON_WIDTH), (float)BUTTON_HEIGHT), "Mission Statistics", "heading");
-		GUI.Box(new Rect((float)(TEXTFIELD_WIDTH + 20 + BUTTON_WIDTH), (float)(20 + BUTTON_HEIGHT), 330f, 420f), string.Empty);
-		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] { new Rect((float)(20 + TEXTFIELD_WIDTH + 70 + PAD - 5), (float)(20 + BUTTON_HEIGHT + PAD), 200f, (float)(420 - 2 * PAD)), gameOver.PrintMissionStatsLHS(), "raLabel" }, typeof(MonoBehaviour));
-		GUI.Label(new Rect((float)(20 + TEXTFIELD_WIDTH + 70 + PAD + 100 + PAD + BUTTON_WIDTH), (float)(20 + BUTTON_HEIGHT + PAD), 200f, (float)(420 - 2 * PAD)), gameOver.PrintMissionStatsRHS());
+		GUI.Label(new Rect(20 + TEXTFIELD_WIDTH + BUTTON_WIDTH, 20f, 290 + BUTTON_WIDTH, BUTTON_HEIGHT), "Mission Statistics", "heading");
+		GUI.Box(new Rect(TEXTFIELD_WIDTH + 20 + BUTTON_WIDTH, 20 + BUTTON_HEIGHT, 330f, 420f), string.Empty);
+		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] { new Rect(20 + TEXTFIELD_WIDTH + 70 + PAD - 5, 20 + BUTTON_HEIGHT + PAD, 200f, 420 - 2 * PAD), gameOver.PrintMissionStatsLHS(), "raLabel" }, typeof(MonoBehaviour));
+		GUI.Label(new Rect(20 + TEXTFIELD_WIDTH + 70 + PAD + 100 + PAD + BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD, 200f, 420 - 2 * PAD), gameOver.PrintMissionStatsRHS());
 	}
 
 	[DuckTyped]
@@ -154,7 +154,7 @@ public class GameOver3 : MonoBehaviour
 		Hash[] objectives = stats.GetObjectives();
 		int numToolsCollected = stats.GetNumToolsCollected();
 		int toolsBonus = numToolsCollected * 100;
-		float score = (float)timeBonus + oxygenBonus + (float)toolsBonus;
+		float score = timeBonus + oxygenBonus + toolsBonus;
 		if (RuntimeServices.ToBool(((Hashtable)objectives[0])["status"]))
 		{
 			score = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", score, ((Hashtable)objectives[0])["value"]));

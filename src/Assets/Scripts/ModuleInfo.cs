@@ -367,10 +367,10 @@ public class ModuleInfo : MonoBehaviour
 							charWidth
 						}),
 						2
-					})), (float)Screen.height - screenPos.y - titleHeight / 2, (float)RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Multiply", new object[] {
+					})), Screen.height - screenPos.y - titleHeight / 2, (float)RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Multiply", new object[] {
 						RuntimeServices.GetProperty(str, "length"),
 						charWidth
-					})), (float)titleHeight), str);
+					})), titleHeight), str);
 					if (RuntimeServices.ToBool(RuntimeServices.GetSlice(r, string.Empty, new object[] {
 						"near"
 					}))) {
@@ -404,7 +404,7 @@ public class ModuleInfo : MonoBehaviour
 								charWidth
 							}),
 							2
-						})), (float)Screen.height - screenPos.y + (float)titleHeight, (float)bodyWidth, (float)bodyHeight), (string)text);
+						})), Screen.height - screenPos.y + titleHeight, bodyWidth, bodyHeight), (string)text);
 						if (!o2Frozen) {
 							FreezeO2(true);
 						}

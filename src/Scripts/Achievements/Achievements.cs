@@ -141,7 +141,7 @@ public class Achievements : MonoBehaviour
 
 	private bool show_notiification = false;
 
-	private float t = (float) 0;
+	private float t = 0;
 
 	private int alert_duration = 3;
 
