@@ -138,23 +138,22 @@ public class AudioPlayer : MonoBehaviour, IEvaluationDomainProvider
 	
 	public void Play(object n)
 	{
-		AudioPlayer self_ = this;
 		if (!this.audio.isPlaying)
 		{
-			self_.AssignClip(n);
-			self_.t = Time.time;
-			self_.audio.Play();
-			if ((RuntimeServices.ToBool(self_.ShowCaptions)) || (RuntimeServices.EqualityOperator(n, "Capcom8")))
+			this.AssignClip(n);
+			this.t = Time.time;
+			this.audio.Play();
+			if ((RuntimeServices.ToBool(this.ShowCaptions)) || (RuntimeServices.EqualityOperator(n, "Capcom8")))
 			{
-				if ((self_.cMsg != (string)(null)) && (self_.cMsg != string.Empty))
+				if ((this.cMsg != (string)(null)) && (this.cMsg != string.Empty))
 				{
-					self_.Caption();
+					this.Caption();
 				}
 			}
 		}
 		else
 		{
-			StartCoroutine(self_.DelayPlay(n, Time.time - self_.t));
+			StartCoroutine(this.DelayPlay(n, Time.time - this.t));
 		}
 	}
 	

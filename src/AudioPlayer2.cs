@@ -148,10 +148,9 @@ public class AudioPlayer2 : MonoBehaviour, IEvaluationDomainProvider
 
 	public void Play(object n)
 	{
-		AudioPlayer2 audioPlayer = this;
 		if (!audio.isPlaying)
 		{
-			audioPlayer.AssignClip(n);
+			AssignClip(n);
 			t = Time.time;
 			audio.Play();
 			if (!RuntimeServices.ToBool(ShowCaptions) && !RuntimeServices.EqualityOperator(n, "Capcom8"))
@@ -166,11 +165,11 @@ public class AudioPlayer2 : MonoBehaviour, IEvaluationDomainProvider
 			{
 				return;
 			}
-			audioPlayer.Caption();
+			Caption();
 		}
 		else
 		{
-			StartCoroutine_Auto(audioPlayer.DelayPlay(n, Time.time - t));
+			StartCoroutine_Auto(DelayPlay(n, Time.time - t));
 		}
 	}
 

@@ -21,13 +21,12 @@ public class BoltState : MonoBehaviour
 	
 	public void InsertBolt()
 	{
-		BoltState self_ = this;
-		if (!(self_.boltHasBeenInserted))
+		if (!(this.boltHasBeenInserted))
 		{
-			self_.parent.animation.Play("insert");
-			self_.boltHasBeenInserted = true;
-			self_.ToggleSparkles();
-			self_.state.AugmentNumBoltsInserted();
+			this.parent.animation.Play("insert");
+			this.boltHasBeenInserted = true;
+			this.ToggleSparkles();
+			this.state.AugmentNumBoltsInserted();
 		}
 	}
 	

@@ -33,8 +33,6 @@ public class Communicator : MonoBehaviour
 
 	public void Start ()
 	{
-		Communicator self = this;
-
 		GameObject mainCam = this.gameObject;
 		LevelInfo levelInfo = (LevelInfo) mainCam.GetComponent(typeof(LevelInfo));
 
@@ -42,7 +40,7 @@ public class Communicator : MonoBehaviour
 		audio_player = (AudioPlayer5) levelInfo.GetAudioPlayer();
 
 		if (congrats_queued)
-			self.QueueCongratsMovie();
+			QueueCongratsMovie();
 		else
 		{
 			com_screen_top.audio.clip = static_audio;
@@ -55,7 +53,7 @@ public class Communicator : MonoBehaviour
 			((MovieTexture) com_screen_bottom.renderer.material.mainTexture).loop = true;
 		}
 
-		StartCoroutine(self.PlayMovie());
+		StartCoroutine(PlayMovie());
 	}
 
 	public void Update ()
@@ -72,26 +70,20 @@ public class Communicator : MonoBehaviour
 
 	public void OnEnable()
 	{
-		Communicator self = this;
-		
 		com_model.SetActiveRecursively(true);
 		arm_camera.active = true;
-		StartCoroutine(self.PlayMovie());
+		StartCoroutine(PlayMovie());
 	}
 
 	public void OnDisable()
 	{
-		Communicator self = this;
-		
-		self.PauseMovie();
+		PauseMovie();
 		arm_camera.active = false;
 		com_model.SetActiveRecursively(false);
 	}
 
 	public void QueueCongratsMovie ()
 	{
-		Communicator self = this;
-		
 		//setup top screen to play congrats video with it's audio
 		com_screen_top.audio.clip = congrats_audio;
 		com_screen_top.audio.loop = false;
@@ -111,7 +103,7 @@ public class Communicator : MonoBehaviour
 		//of this same object set the Communicator's state to showCongrats state
 		//(white-titanium glow controller)
 		if (movie_playing)
-			StartCoroutine(self.PlayMovie());
+			StartCoroutine(PlayMovie());
 	}
 
 	public IEnumerator PlayMovie()

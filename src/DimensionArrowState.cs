@@ -20,13 +20,12 @@ public class DimensionArrowState : MonoBehaviour
 	
 	public void Measure()
 	{
-		DimensionArrowState self_ = this;
-		if (!(self_.hasBeenMeasured))
+		if (!(this.hasBeenMeasured))
 		{
-			self_.hasBeenMeasured = true;
-			self_.SetVisible(false);
-			self_.ToggleSparkles();
-			self_.state.AugmentNumMeasurementsTaken();
+			this.hasBeenMeasured = true;
+			this.SetVisible(false);
+			this.ToggleSparkles();
+			this.state.AugmentNumMeasurementsTaken();
 		}
 	}
 	

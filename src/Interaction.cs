@@ -44,12 +44,11 @@ public class Interaction : MonoBehaviour
 	
 	public void Update()
 	{
-		Interaction self_ = this;
 		Vector3 direction = this.transform.TransformDirection(Vector3.forward);
 		RaycastHit hit = new RaycastHit();
-		if (self_.elapsedTime > 0.1f)
+		if (this.elapsedTime > 0.1f)
 		{
-			self_.elapsedTime = 0;
+			this.elapsedTime = 0;
 			bool raycastResult = Physics.Raycast(this.transform.position, direction, out hit, this.reach, (int)this.layerMask);
 			if (raycastResult)
 			{
@@ -60,7 +59,7 @@ public class Interaction : MonoBehaviour
 				this.inventory.SetInRange(false);
 			}
 		}
-		self_.elapsedTime += Time.deltaTime;
+		this.elapsedTime += Time.deltaTime;
 		if (UnityEngine.Input.GetKeyDown("return") || UnityEngine.Input.GetKeyDown("space") || UnityEngine.Input.GetMouseButtonUp(0))
 		{
 			if (Physics.Raycast(this.transform.position, direction, out hit, this.reach, (int)this.layerMask))
@@ -69,7 +68,7 @@ public class Interaction : MonoBehaviour
 				string hitName = objectHit.name;
 				if (hitName == this.BOLT)
 				{
-					self_.StartCoroutine(self_.HandleBoltInteraction(objectHit));
+					this.StartCoroutine(this.HandleBoltInteraction(objectHit));
 				}
 				else if (hitName == this.DIMENSION_ARROW)
 				{
@@ -124,7 +123,6 @@ public class Interaction : MonoBehaviour
 	
 	public void HandleMeasurement(object arrow)
 	{
-		Interaction self_ = this;
 		object arrowState = UnityRuntimeServices.Invoke(arrow, "GetComponent", new object[] { typeof(DimensionArrowState) }, typeof(MonoBehaviour));
 		if ((this.state.GetReadyToMeasure()) && (!RuntimeServices.ToBool(RuntimeServices.Invoke(arrowState, "GetHasBeenMeasured", new object[0]))))
 		{
@@ -139,7 +137,7 @@ public class Interaction : MonoBehaviour
 						object measurementZone = GameObject.Find("MeasurementZone").GetComponent(typeof(MeasurementZoneTrigger));
 						if (!RuntimeServices.ToBool(RuntimeServices.Invoke(measurementZone, "GetPlayerIsInTheWay", new object[0])))
 						{
-							self_.StartCoroutine(self_.CompleteMeasurements());
+							this.StartCoroutine(this.CompleteMeasurements());
 						}
 						else
 						{

@@ -96,12 +96,11 @@ public class Interaction2 : UnityEngine.MonoBehaviour
                 {
                     UnityScript.Lang.UnityRuntimeServices.Invoke(cinchState, "UseObject", new object[0], typeof(UnityEngine.MonoBehaviour));
                     this.numCinchesOpened = this.numCinchesOpened + 1;
-                    int opened = this.numCinchesOpened;
-                    if (opened == 1)
+                    if (this.numCinchesOpened == 1)
                     {
                         this.audioPlayer.Play("Capcom12");
                     }
-                    else if (opened == 2)
+                    else if (this.numCinchesOpened == 2)
                     {
                         this.audioPlayer.Play("Capcom14");
                     }

@@ -21,24 +21,23 @@ public class P6AnimationHandler : MonoBehaviour
 
 	public bool Play(object n)
 	{
-		object obj = n;
-		if (RuntimeServices.EqualityOperator(obj, 0))
+		if (RuntimeServices.EqualityOperator(n, 0))
 		{
 			animation.CrossFadeQueued("Move");
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 1))
+		else if (RuntimeServices.EqualityOperator(n, 1))
 		{
 			animation.CrossFadeQueued("Move_hold_1");
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 2))
+		else if (RuntimeServices.EqualityOperator(n, 2))
 		{
 			animation.CrossFadeQueued("Move_hold_2");
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 3))
+		else if (RuntimeServices.EqualityOperator(n, 3))
 		{
 			animation.CrossFadeQueued("Move_mount");
 		}
-		else if (RuntimeServices.EqualityOperator(obj, 4))
+		else if (RuntimeServices.EqualityOperator(n, 4))
 		{
 			animation.CrossFadeQueued("Move_retract");
 		}

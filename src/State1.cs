@@ -235,16 +235,7 @@ public class State1 : MonoBehaviour
 
 	public bool MissionIsComplete()
 	{
-		bool flag = objective1Complete;
-		if (flag)
-		{
-			flag = objective2Complete;
-		}
-		if (flag)
-		{
-			flag = objective3Complete;
-		}
-		return flag;
+		return objective1Complete && objective2Complete && objective3Complete;
 	}
 
 	public void FinalizeStats()
@@ -283,22 +274,19 @@ public class State1 : MonoBehaviour
 
 	public Hash[] GetObjectives()
 	{
-		Hash hash = new Hash();
-		hash.Add("description", "Move to S5");
-		hash.Add("status", objective1Complete);
-		hash.Add("value", VALUE_OF_OBJECTIVE_1);
-		Hash hash2 = hash;
-		Hash hash3 = new Hash();
-		hash3.Add("description", "Measure S5 to S6");
-		hash3.Add("status", objective2Complete);
-		hash3.Add("value", VALUE_OF_OBJECTIVE_2);
-		Hash hash4 = hash3;
-		Hash hash5 = new Hash();
-		hash5.Add("description", "Bolt Truss");
-		hash5.Add("status", objective3Complete);
-		hash5.Add("value", VALUE_OF_OBJECTIVE_3);
-		Hash hash6 = hash5;
-		return new Hash[3] { hash2, hash4, hash6 };
+		Hash objective1 = new Hash();
+		objective1.Add("description", "Move to S5");
+		objective1.Add("status", objective1Complete);
+		objective1.Add("value", VALUE_OF_OBJECTIVE_1);
+		Hash objective2 = new Hash();
+		objective2.Add("description", "Measure S5 to S6");
+		objective2.Add("status", objective2Complete);
+		objective2.Add("value", VALUE_OF_OBJECTIVE_2);
+		Hash objective3 = new Hash();
+		objective3.Add("description", "Bolt Truss");
+		objective3.Add("status", objective3Complete);
+		objective3.Add("value", VALUE_OF_OBJECTIVE_3);
+		return new Hash[3] { objective1, objective2, objective3 };
 	}
 
 	public bool IsBriefingActive()

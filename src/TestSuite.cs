@@ -156,18 +156,17 @@ public class TestSuite : MonoBehaviour
 
 	public void Update()
 	{
-		TestSuite testSuite = this;
 		if (Input.GetKeyUp(KeyCode.E))
 		{
 			if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[1], string.Empty, new object[] { "active" })))
 			{
 				if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[1], string.Empty, new object[] { "glitchy" })))
 				{
-					StartCoroutine_Auto(testSuite.Glitch());
+					StartCoroutine_Auto(Glitch());
 				}
 				else
 				{
-					StartCoroutine_Auto(testSuite.CompleteCurrentTest());
+					StartCoroutine_Auto(CompleteCurrentTest());
 				}
 			}
 		}
@@ -177,11 +176,11 @@ public class TestSuite : MonoBehaviour
 			{
 				if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[2], string.Empty, new object[] { "glitchy" })))
 				{
-					StartCoroutine_Auto(testSuite.Glitch());
+					StartCoroutine_Auto(Glitch());
 				}
 				else
 				{
-					StartCoroutine_Auto(testSuite.CompleteCurrentTest());
+					StartCoroutine_Auto(CompleteCurrentTest());
 				}
 			}
 		}
@@ -191,11 +190,11 @@ public class TestSuite : MonoBehaviour
 			{
 				if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[3], string.Empty, new object[] { "glitchy" })))
 				{
-					StartCoroutine_Auto(testSuite.Glitch());
+					StartCoroutine_Auto(Glitch());
 				}
 				else
 				{
-					StartCoroutine_Auto(testSuite.CompleteCurrentTest());
+					StartCoroutine_Auto(CompleteCurrentTest());
 				}
 			}
 		}
@@ -205,11 +204,11 @@ public class TestSuite : MonoBehaviour
 			{
 				if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[4], string.Empty, new object[] { "glitchy" })))
 				{
-					StartCoroutine_Auto(testSuite.Glitch());
+					StartCoroutine_Auto(Glitch());
 				}
 				else
 				{
-					StartCoroutine_Auto(testSuite.CompleteCurrentTest());
+					StartCoroutine_Auto(CompleteCurrentTest());
 				}
 			}
 		}
@@ -219,11 +218,11 @@ public class TestSuite : MonoBehaviour
 			{
 				if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[5], string.Empty, new object[] { "glitchy" })))
 				{
-					StartCoroutine_Auto(testSuite.Glitch());
+					StartCoroutine_Auto(Glitch());
 				}
 				else
 				{
-					StartCoroutine_Auto(testSuite.CompleteCurrentTest());
+					StartCoroutine_Auto(CompleteCurrentTest());
 				}
 			}
 		}
@@ -233,11 +232,11 @@ public class TestSuite : MonoBehaviour
 			{
 				if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[6], string.Empty, new object[] { "glitchy" })))
 				{
-					StartCoroutine_Auto(testSuite.Glitch());
+					StartCoroutine_Auto(Glitch());
 				}
 				else
 				{
-					StartCoroutine_Auto(testSuite.CompleteCurrentTest());
+					StartCoroutine_Auto(CompleteCurrentTest());
 				}
 			}
 		}
@@ -245,11 +244,11 @@ public class TestSuite : MonoBehaviour
 		{
 			if (RuntimeServices.ToBool(RuntimeServices.GetSlice(tests[7], string.Empty, new object[] { "glitchy" })))
 			{
-				StartCoroutine_Auto(testSuite.Glitch());
+				StartCoroutine_Auto(Glitch());
 			}
 			else
 			{
-				StartCoroutine_Auto(testSuite.CompleteCurrentTest());
+				StartCoroutine_Auto(CompleteCurrentTest());
 			}
 		}
 	}

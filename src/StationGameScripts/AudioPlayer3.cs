@@ -161,23 +161,22 @@ public class AudioPlayer3 : MonoBehaviour, IEvaluationDomainProvider
 
 	public virtual void Play(object n)
 	{
-		AudioPlayer3 audioPlayer = this;
 		if (!audio.isPlaying)
 		{
-			audioPlayer.AssignClip(n);
+			AssignClip(n);
 			t = Time.time;
 			audio.Play();
 			if (RuntimeServices.ToBool(ShowCaptions) || RuntimeServices.EqualityOperator(n, "Capcom8"))
 			{
 				if (cMsg != null && cMsg != string.Empty)
 				{
-					audioPlayer.Caption();
+					Caption();
 				}
 			}
 		}
 		else
 		{
-			StartCoroutine_Auto(audioPlayer.DelayPlay(n, Time.time - t));
+			StartCoroutine_Auto(DelayPlay(n, Time.time - t));
 		}
 	}
 
@@ -237,18 +236,16 @@ public class AudioPlayer3 : MonoBehaviour, IEvaluationDomainProvider
 
 	public virtual EvaluationDomain GetEvaluationDomain()
 	{
-		EvaluationDomain evaluationDomain = _evaluationDomain;
-		if (evaluationDomain == null)
+		if (_evaluationDomain == null)
 		{
-			evaluationDomain = (_evaluationDomain = new EvaluationDomain());
+			_evaluationDomain = new EvaluationDomain();
 		}
-		return evaluationDomain;
+		return _evaluationDomain;
 	}
 
 	public virtual string[] GetImports()
 	{
-		string[] result = new string[2] { "UnityEngine", "System.Collections" };
-		return result;
+		return new string[2] { "UnityEngine", "System.Collections" };
 	}
 
 	[Serializable]

@@ -40,7 +40,6 @@ public class GameOver3 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameOver3 gameOver = this;
 		guiColor = new Color(1f, 1f, 1f, 1f);
 		guiColorDim = new Color(0.6f, 0.6f, 0.6f, 1f);
 		guiColorAttn = new Color(1f, 0f, 0f, 1f);
@@ -49,19 +48,17 @@ public class GameOver3 : MonoBehaviour
 		user = (User)gameObject.GetComponent(typeof(User));
 		info = (LevelInfo)gameObject.GetComponent(typeof(LevelInfo));
 		stats = (State3)gameObject.GetComponent("State3");
-		float num = gameOver.CalcScore();
-		user.UpdateStats(stats.GetTimeElapsedInSeconds(), info.GetEVANumber(), num, stats.MissionIsComplete());
+		user.UpdateStats(stats.GetTimeElapsedInSeconds(), info.GetEVANumber(), CalcScore(), stats.MissionIsComplete());
 		Screen.lockCursor = false;
 	}
 
 	public virtual void OnGUI()
 	{
-		GameOver3 gameOver = this;
 		GUI.skin = (GUISkin)RuntimeServices.Coerce(guiSkin, typeof(GUISkin));
 		GUI.Box(new Rect(20f, 20f, Screen.width - 40, Screen.height - 40), string.Empty);
 		GUI.BeginGroup(new Rect(Screen.width / 2 - GROUP_WIDTH / 2, Screen.height / 2 - GROUP_HEIGHT / 2, GROUP_WIDTH, GROUP_HEIGHT));
 		user.DrawStats();
-		gameOver.ShowMissionStats();
+		ShowMissionStats();
 		GUI.backgroundColor = guiColorAttn;
 		if (GUI.Button(new Rect(700 - BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD + 420 + PAD, BUTTON_WIDTH, BUTTON_HEIGHT), "Done") || Enum.Equals(Event.current.type, EventType.KeyUp) && (Event.current.keyCode == KeyCode.D || (int)Event.current.keyCode == 271 || Event.current.keyCode == KeyCode.Return || Event.current.keyCode == KeyCode.Escape))
 		{
@@ -84,11 +81,10 @@ public class GameOver3 : MonoBehaviour
 
 	public virtual void ShowMissionStats()
 	{
-		GameOver3 gameOver = this;
 		GUI.Label(new Rect(20 + TEXTFIELD_WIDTH + BUTTON_WIDTH, 20f, 290 + BUTTON_WIDTH, BUTTON_HEIGHT), "Mission Statistics", "heading");
 		GUI.Box(new Rect(TEXTFIELD_WIDTH + 20 + BUTTON_WIDTH, 20 + BUTTON_HEIGHT, 330f, 420f), string.Empty);
-		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] { new Rect(20 + TEXTFIELD_WIDTH + 70 + PAD - 5, 20 + BUTTON_HEIGHT + PAD, 200f, 420 - 2 * PAD), gameOver.PrintMissionStatsLHS(), "raLabel" }, typeof(MonoBehaviour));
-		GUI.Label(new Rect(20 + TEXTFIELD_WIDTH + 70 + PAD + 100 + PAD + BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD, 200f, 420 - 2 * PAD), gameOver.PrintMissionStatsRHS());
+		UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[] { new Rect(20 + TEXTFIELD_WIDTH + 70 + PAD - 5, 20 + BUTTON_HEIGHT + PAD, 200f, 420 - 2 * PAD), PrintMissionStatsLHS(), "raLabel" }, typeof(MonoBehaviour));
+		GUI.Label(new Rect(20 + TEXTFIELD_WIDTH + 70 + PAD + 100 + PAD + BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD, 200f, 420 - 2 * PAD), PrintMissionStatsRHS());
 	}
 
 	[DuckTyped]
@@ -104,7 +100,6 @@ public class GameOver3 : MonoBehaviour
 
 	public virtual string PrintMissionStatsRHS()
 	{
-		GameOver3 gameOver = this;
 		int expectedTime = stats.GetExpectedTime();
 		int timeElapsedInSeconds = stats.GetTimeElapsedInSeconds();
 		int timeBonus = expectedTime - timeElapsedInSeconds;
@@ -118,7 +113,7 @@ public class GameOver3 : MonoBehaviour
 		{
 			s = (string)RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", string.Empty, ((Hashtable)objectives[0])["value"]), typeof(string));
 		}
-		int score = (int)gameOver.CalcScore();
+		int score = (int)CalcScore();
 		string outcome = "MISSION FAILED";
 		if (stats.MissionIsComplete())
 		{

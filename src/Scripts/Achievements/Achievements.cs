@@ -192,19 +192,18 @@ public class Achievements : MonoBehaviour
 
 	public void ReadAchievementSet()
 		{
-			int utilityValue1 = 0;
-			System.Collections.Hashtable[] index1 = achievements;
-			while (utilityValue1 < index1.Length) {
-				index1[utilityValue1]["done"] =
+			int i = 0;
+			while (i < achievements.Length) {
+				achievements[i]["done"] =
 					UnityEngine.PlayerPrefs.GetInt(
-						uname + "." + index1[utilityValue1]["pref"]);
+						uname + "." + achievements[i]["pref"]);
 				System.Collections.Hashtable old_vars = new Boo.Lang.Hash();
 				int total_steps = 0;
 				System.Collections.IEnumerator enumerator;
 				{
 					enumerator =
 						UnityRuntimeServices.GetEnumerator(
-							index1[utilityValue1][
+							achievements[i][
 								"vars"]);
 					while (enumerator.MoveNext()) {
 						var key = enumerator.Current;
@@ -237,26 +236,25 @@ public class Achievements : MonoBehaviour
 						}
 					}
 				}
-				index1[utilityValue1]["vars"] = old_vars;
-				index1[utilityValue1]["step"] = total_steps;
-				if (object.Equals(index1[utilityValue1], all_levels) && !RuntimeServices.ToBool(index1[utilityValue1]["done"]) && IsComplete("all_levels") != 0) {
-					index1[utilityValue1]["done"] = 1;
+				achievements[i]["vars"] = old_vars;
+				achievements[i]["step"] = total_steps;
+				if (object.Equals(achievements[i], all_levels) && !RuntimeServices.ToBool(achievements[i]["done"]) && IsComplete("all_levels") != 0) {
+					achievements[i]["done"] = 1;
 					WriteAchievementVar("all_levels", 1);
 				}
-				utilityValue1++;
+				i++;
 			}
 		}
 
 	public void UpdateCompletedAchievements()
 		{
 			completed_achievements = new UnityScript.Lang.Array();
-			int utilityValue2 = 0;
-			System.Collections.Hashtable[] index2 = achievements;
-			while (utilityValue2 < index2.Length) {
-				if (RuntimeServices.ToBool(index2[utilityValue2]["done"])) {
-					completed_achievements.Push(index2[utilityValue2]);
+			int i = 0;
+			while (i < achievements.Length) {
+				if (RuntimeServices.ToBool(achievements[i]["done"])) {
+					completed_achievements.Push(achievements[i]);
 				}
-				utilityValue2++;
+				i++;
 			}
 		}
 
@@ -280,7 +278,6 @@ public class Achievements : MonoBehaviour
 
 	public bool UpdateAchievement(object name, object key, object value)
 		{
-			Achievements self_ = this;
 			System.Collections.Hashtable achievement = (System.Collections.Hashtable) index[name];
 			if (!RuntimeServices.ToBool(achievement)) {
 				return false;
@@ -288,16 +285,16 @@ public class Achievements : MonoBehaviour
 			System.Collections.Hashtable vars = (System.Collections.Hashtable) achievement["vars"];
 			if (!RuntimeServices.EqualityOperator(vars[key], value)) {
 				object diff = RuntimeServices.InvokeBinaryOperator("op_Subtraction", value, vars[key]);
-				self_.WriteAchievementVar(key, value);
+				WriteAchievementVar(key, value);
 				vars[key] = value;
 				achievement["step"] = RuntimeServices.InvokeBinaryOperator("op_Addition", achievement["step"], diff);
-				int complete = self_.IsComplete(name);
+				int complete = IsComplete(name);
 				achievement["done"] = complete;
 				if (complete != 0) {
-					self_.UpdateCompletedAchievements();
+					UpdateCompletedAchievements();
 				}
-				self_.WriteAchievementVar(name, complete);
-				self_.NotifyOfProgress(achievement);
+				WriteAchievementVar(name, complete);
+				NotifyOfProgress(achievement);
 			}
 			return false;
 		}
@@ -350,7 +347,6 @@ public class Achievements : MonoBehaviour
 
 	public void OnGUI()
 		{
-			Achievements self_ = this;
 			if (okToShow) {
 				if (show_notiification) {
 					UnityEngine.GUI.skin = badge_notification_skin;
@@ -359,7 +355,7 @@ public class Achievements : MonoBehaviour
 					if (UnityEngine.Time.time - t > alert_duration) {
 						show_notiification = false;
 						if (notification_queue.length > 0) {
-							self_.NotifyOfProgress(notification_queue.Shift());
+							NotifyOfProgress(notification_queue.Shift());
 						}
 					}
 				}
@@ -368,7 +364,6 @@ public class Achievements : MonoBehaviour
 
 	public void Start()
 		{
-			Achievements self_ = this;
 			uname = (string) RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("User"), "Username", new object[]{}, typeof(UnityEngine.MonoBehaviour)), typeof(string));
 			
 			all_levels["icon"] = all_levels_icon;
@@ -382,80 +377,77 @@ public class Achievements : MonoBehaviour
 				art_x = box_x + box_w + 5;
 				art_y = box_y;
 			}
-			self_.ReadAchievementSet();
-			self_.UpdateCompletedAchievements();
+			ReadAchievementSet();
+			UpdateCompletedAchievements();
 		}
 
 	public string GetDetail()
 		{
-			Achievements self_ = this;
 			string detail = "";
 			string vars_progress;
-			int utilityValue3 = 0;
-			System.Collections.Hashtable[] index3 = achievements;
-			while (utilityValue3 < index3.Length) {
-				vars_progress = self_.GetAchievementProgress(index3[utilityValue3]);
+			int i = 0;
+			while (i < achievements.Length) {
+				vars_progress = GetAchievementProgress(achievements[i]);
 				detail = detail + "\n\n"
-							+ RuntimeServices.Invoke(index3[utilityValue3]["name"], "ToUpper", new object[]{})
+							+ RuntimeServices.Invoke(achievements[i]["name"], "ToUpper", new object[]{})
 							+ "\n\n"
-							+ index3[utilityValue3]["desc"]
+							+ achievements[i]["desc"]
 							+ "\n\n"
 							+ vars_progress;
-				utilityValue3++;
+				i++;
 			}
 			return detail;
 		}
 
 	private string GetAchievementProgress(object a)
 		{
-			Achievements self_ = this;
 			string progress = "";
 			if (object.Equals(a, all_levels)) {
 				System.Collections.Hashtable vars = (System.Collections.Hashtable) ((System.Collections.Hashtable) a)["vars"];
 				progress =
-				self_.IntToCheckboxString(vars["EVA7Complete"]) + "Mission 1\n" +
-				self_.IntToCheckboxString(vars["EVA3Complete"]) + "Mission 2\n" +
-				self_.IntToCheckboxString(vars["EVA2Complete"]) + "Mission 3\n" +
-				self_.IntToCheckboxString(vars["EVA4Complete"]) + "Mission 4\n" +
-				self_.IntToCheckboxString(vars["EVA5Complete"]) + "Mission 5\n" +
-				self_.IntToCheckboxString(vars["EVA1Complete"]) + "Mission 6\n" +
-				self_.IntToCheckboxString(vars["EVA6Complete"]) + "Mission 7";
+				IntToCheckboxString(vars["EVA7Complete"]) + "Mission 1\n" +
+				IntToCheckboxString(vars["EVA3Complete"]) + "Mission 2\n" +
+				IntToCheckboxString(vars["EVA2Complete"]) + "Mission 3\n" +
+				IntToCheckboxString(vars["EVA4Complete"]) + "Mission 4\n" +
+				IntToCheckboxString(vars["EVA5Complete"]) + "Mission 5\n" +
+				IntToCheckboxString(vars["EVA1Complete"]) + "Mission 6\n" +
+				IntToCheckboxString(vars["EVA6Complete"]) + "Mission 7";
 			} else if (object.Equals(a, one_of_each_tool)) {
 				System.Collections.Hashtable vars = (System.Collections.Hashtable) ((System.Collections.Hashtable) a)["vars"];
 				progress =
-				self_.IntToCheckboxString(vars["gotGreaseGun"]) + "Grease Gun\n" +
-				self_.IntToCheckboxString(vars["gotRatchet"]) + "Ratchet\n" +
-				self_.IntToCheckboxString(vars["gotHammer"]) + "Hammer\n" +
-				self_.IntToCheckboxString(vars["gotWrench"]) + "Wrench\n" +
-				self_.IntToCheckboxString(vars["gotHelmet"]) + "Helmet\n" +
-				self_.IntToCheckboxString(vars["gotTether"]) + "Tether\n" +
-				self_.IntToCheckboxString(vars["gotIRCamera"]) + "IR Camera\n" +
-				self_.IntToCheckboxString(vars["gotPGT"]) + "Pistol Grip Tool\n" +
-				self_.IntToCheckboxString(vars["gotScanTool"]) + "Multimeter\n" +
-				self_.IntToCheckboxString(vars["gotCommTool"]) + "Communication Tool";
+				IntToCheckboxString(vars["gotGreaseGun"]) + "Grease Gun\n" +
+				IntToCheckboxString(vars["gotRatchet"]) + "Ratchet\n" +
+				IntToCheckboxString(vars["gotHammer"]) + "Hammer\n" +
+				IntToCheckboxString(vars["gotWrench"]) + "Wrench\n" +
+				IntToCheckboxString(vars["gotHelmet"]) + "Helmet\n" +
+				IntToCheckboxString(vars["gotTether"]) + "Tether\n" +
+				IntToCheckboxString(vars["gotIRCamera"]) + "IR Camera\n" +
+				IntToCheckboxString(vars["gotPGT"]) + "Pistol Grip Tool\n" +
+				IntToCheckboxString(vars["gotScanTool"]) + "Multimeter\n" +
+				IntToCheckboxString(vars["gotCommTool"]) + "Communication Tool";
 			} else if (object.Equals(a, visit_all_modules)) {
 				System.Collections.Hashtable vars = (System.Collections.Hashtable) ((System.Collections.Hashtable) a)["vars"];
 				progress =
-				self_.IntToCheckboxString(vars["unityInfo"]) + "Unity Node 1\n" +
-				self_.IntToCheckboxString(vars["questInfo"]) + "Quest Joint Airlock\n" +
-				self_.IntToCheckboxString(vars["destinyInfo"]) + "U.S. Destiny Laboratory\n" +
-				self_.IntToCheckboxString(vars["tranquilityInfo"]) + "Tranquility Node 3\n" +
-				self_.IntToCheckboxString(vars["cupolaInfo"]) + "Cupola Module\n" +
-				self_.IntToCheckboxString(vars["harmonyInfo"]) + "Harmony Node 2\n" +
-				self_.IntToCheckboxString(vars["columbusInfo"]) + "Columbus Module\n" +
-				self_.IntToCheckboxString(vars["jemInfo"]) + "Kibo Japanese Experiment Module\n" +
-				self_.IntToCheckboxString(vars["zaryaInfo"]) + "Zarya Module\n" +
-				self_.IntToCheckboxString(vars["zvezdaInfo"]) + "Zvezda Service Module\n" +
-				self_.IntToCheckboxString(vars["mplmInfo"]) + "Multi-Purpose Logistics Module\n" +
-				self_.IntToCheckboxString(vars["p1Info"]) + "P1 Truss\n" +
-				self_.IntToCheckboxString(vars["p3p4Info"]) + "P3/P4 Truss\n" +
-				self_.IntToCheckboxString(vars["p5Info"]) + "P5 Truss\n" +
-				self_.IntToCheckboxString(vars["p6Info"]) + "P6 Truss\n" +
-				self_.IntToCheckboxString(vars["s0Info"]) + "S0 Truss\n" +
-				self_.IntToCheckboxString(vars["s1Info"]) + "S1 Truss\n" +
-				self_.IntToCheckboxString(vars["s3s4Info"]) + "S3/S4 Truss\n" +
-				self_.IntToCheckboxString(vars["s5Info"]) + "S5 Truss\n" +
-				self_.IntToCheckboxString(vars["s6Info"]) + "S6 Truss";
+				IntToCheckboxString(vars["unityInfo"]) + "Unity Node 1\n" +
+				IntToCheckboxString(vars["questInfo"]) + "Quest Joint Airlock\n" +
+				IntToCheckboxString(vars["destinyInfo"]) + "U.S. Destiny Laboratory\n" +
+				IntToCheckboxString(vars["tranquilityInfo"]) + "Tranquility Node 3\n" +
+				IntToCheckboxString(vars["cupolaInfo"]) + "Cupola Module\n" +
+				IntToCheckboxString(vars["harmonyInfo"]) + "Harmony Node 2\n" +
+				IntToCheckboxString(vars["columbusInfo"]) + "Columbus Module\n" +
+				IntToCheckboxString(vars["jemInfo"]) + "Kibo Japanese Experiment Module\n" +
+				IntToCheckboxString(vars["zaryaInfo"]) + "Zarya Module\n" +
+				IntToCheckboxString(vars["zvezdaInfo"]) + "Zvezda Service Module\n" +
+				IntToCheckboxString(vars["mplmInfo"]) + "Multi-Purpose Logistics Module\n" +
+				IntToCheckboxString(vars["p1Info"]) + "P1 Truss\n" +
+				IntToCheckboxString(vars["p3p4Info"]) + "P3/P4 Truss\n" +
+				IntToCheckboxString(vars["p5Info"]) + "P5 Truss\n" +
+				IntToCheckboxString(vars["p6Info"]) + "P6 Truss\n" +
+				IntToCheckboxString(vars["s0Info"]) + "S0 Truss\n" +
+				IntToCheckboxString(vars["s1Info"]) + "S1 Truss\n" +
+				IntToCheckboxString(vars["s3s4Info"]) + "S3/S4 Truss\n" +
+				IntToCheckboxString(vars["s5Info"]) + "S5 Truss\n" +
+				IntToCheckboxString(vars["s6Info"]) + "S6 Truss";
 			}
 			return progress;
 		}
@@ -471,10 +463,9 @@ public class Achievements : MonoBehaviour
 
 	public void Synchronize()
 		{
-			Achievements self_ = this;
 			uname = (string) RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent("User"), "Username", new object[]{}, typeof(UnityEngine.MonoBehaviour)), typeof(string));
-			self_.ReadAchievementSet();
-			self_.UpdateCompletedAchievements();
+			ReadAchievementSet();
+			UpdateCompletedAchievements();
 		}
 
 	public void SetOkToShow(object b)
