@@ -202,10 +202,10 @@ public class AudioPlayer2 : MonoBehaviour, IEvaluationDomainProvider
 		if (cOn && display)
 		{
 			GUI.skin = (GUISkin)RuntimeServices.Coerce(guiSkin, typeof(GUISkin));
-			int num = checked(cMsg.Length * 8);
-			GUI.Box(new Rect(checked(Screen.width / 2 - num / 2), 75f, num, 50f), RuntimeServices.op_Addition("\n", cMsg));
-			float num2 = Time.time - t;
-			if (num2 > audio.clip.length)
+			int size = checked(cMsg.Length * 8);
+			GUI.Box(new Rect(checked(Screen.width / 2 - size / 2), 75f, size, 50f), RuntimeServices.op_Addition("\n", cMsg));
+			float elapsed = Time.time - t;
+			if (elapsed > audio.clip.length)
 			{
 				cOn = false;
 			}

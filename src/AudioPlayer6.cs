@@ -118,10 +118,10 @@ public class AudioPlayer6 : MonoBehaviour {
 			GUI.skin = guiSkin;
 
 			// Adjust box size based on the length of the caption string
-			int boxHalf = cMsg.Length*8;
+			int boxWidth = cMsg.Length*8;
 
 			// Create the caption
-			GUI.Box (new Rect (Screen.width/2 - boxHalf/2, 75, boxHalf, 50), "\n"+cMsg);
+			GUI.Box (new Rect (Screen.width/2 - boxWidth/2, 75, boxWidth, 50), "\n"+cMsg);
 			
 			// Turn caption off when it is done
 			float now = Time.time;

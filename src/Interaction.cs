@@ -182,10 +182,10 @@ public class Interaction : MonoBehaviour
 	public void RetractCanadarm()
 	{
 		string oldName = "base8/S6_install 1";
-		GameObject oldautoclean = GameObject.Find(oldName);
-		GameObject newautoclean = GameObject.Find("S6_install");
-		newautoclean.renderer.enabled = true;
-		oldautoclean.renderer.enabled = false;
+		GameObject oldS6Install = GameObject.Find(oldName);
+		GameObject newS6Install = GameObject.Find("S6_install");
+		newS6Install.renderer.enabled = true;
+		oldS6Install.renderer.enabled = false;
 		this.p6Animator.Play(4);
 	}
 	

@@ -49,12 +49,12 @@ public class MiniMap : MonoBehaviour {
 
 		if (activated) {
 
-			var h = 250;
-			var sw = h;
-			var ypos = Screen.height - sw - 20;
+			var width = 250;
+			var height = width;
+			var ypos = Screen.height - height - 20;
 			var xpos = 20;
 
-			GUI.DrawTexture(new Rect(xpos, ypos, h, sw), MapImage);
+			GUI.DrawTexture(new Rect(xpos, ypos, width, height), MapImage);
 			GUI.Label(new Rect(GoalLocation.x + xpos, GoalLocation.y + ypos, 100, 20), GoalLabel);
 
 			if (mapItems != null) {
@@ -68,7 +68,7 @@ public class MiniMap : MonoBehaviour {
 
 					var ppos = ProjectToMinimap(mapItem.transform.position);
 					var size = 4;
-					GUI.DrawTexture(new Rect(xpos + h / 2 + ppos.x - size / 2, ypos + sw / 2 + ppos.y - size / 2, size, size), PositionIndicator);
+					GUI.DrawTexture(new Rect(xpos + width / 2 + ppos.x - size / 2, ypos + height / 2 + ppos.y - size / 2, size, size), PositionIndicator);
 				}
 			}
 
@@ -81,12 +81,12 @@ public class MiniMap : MonoBehaviour {
 			var dir = camera.transform.localRotation * Vector3.forward;
 			var angle = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg - 90;
 			// Rotate the GUI around the pivot point of the indicator
-			GUIUtility.RotateAroundPivot(angle, new Vector2(xpos + h / 2 + pc.x, ypos + sw / 2 + pc.y));
+			GUIUtility.RotateAroundPivot(angle, new Vector2(xpos + width / 2 + pc.x, ypos + height / 2 + pc.y));
 
 			var size2 = 15;
 
 			if (state == null || !(bool)state.GetType().GetMethod("IsBriefingActive").Invoke(state, new object[0]))
-				GUI.DrawTexture(new Rect(xpos + h / 2 + pc.x - size2 / 2, ypos + sw / 2 + pc.y - size2 / 2, size2, size2), PositionIndicator);
+				GUI.DrawTexture(new Rect(xpos + width / 2 + pc.x - size2 / 2, ypos + height / 2 + pc.y - size2 / 2, size2, size2), PositionIndicator);
 		}
 	}
 

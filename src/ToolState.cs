@@ -39,11 +39,11 @@ public class ToolState : MonoBehaviour {
     }
 
     public Vector3 RandLocInZone(Transform t) {
-        Vector3 derp = t.position;
-        derp.x = derp.x + Random.Range(t.lossyScale.x * -1 / 2, t.lossyScale.x / 2);
-        derp.y = derp.y + Random.Range(t.lossyScale.y * -1 / 2, t.lossyScale.y / 2);
-        derp.z = derp.z + Random.Range(t.lossyScale.z * -1 / 2, t.lossyScale.z / 2);
-        return derp;
+        Vector3 location = t.position;
+        location.x = location.x + Random.Range(t.lossyScale.x * -1 / 2, t.lossyScale.x / 2);
+        location.y = location.y + Random.Range(t.lossyScale.y * -1 / 2, t.lossyScale.y / 2);
+        location.z = location.z + Random.Range(t.lossyScale.z * -1 / 2, t.lossyScale.z / 2);
+        return location;
     }
     
     public void RandomizeDrift() {

@@ -84,14 +84,14 @@ public class AudioPlayer7 : MonoBehaviour {
 	public void OnGUI(){
 		if(cOn && display){
 			GUI.skin = (GUISkin)guiSkin;
-			int wun = cMsg.Length;
-			int hay = 50;
-			int width = (wun * 8);
+			int length = cMsg.Length;
+			int height = 50;
+			int width = (length * 8);
 			if( width > (Screen.width - 400) ){	
-				hay += 10 * (width / (Screen.width - 400) - 1);
+				height += 10 * (width / (Screen.width - 400) - 1);
 				width = Screen.width - 400;
 			}
-			Rect pos = new Rect(Screen.width / 2 - width / 2 ,75,width,hay);
+			Rect pos = new Rect(Screen.width / 2 - width / 2 ,75,width,height);
 			GUI.Box(pos, "\n" + cMsg); 
 			float dt = Time.time - t;		
 			if(dt > audio.clip.length)cOn = false;

@@ -139,7 +139,7 @@ public class Achievements : MonoBehaviour
 
 	private bool okToShow = true;
 
-	private bool show_notiification = false;
+	private bool show_notification = false;
 
 	private float t = 0;
 
@@ -328,7 +328,7 @@ public class Achievements : MonoBehaviour
 			if (object.Equals(achievement, null)) {
 				return;
 			}
-			if (show_notiification) {
+			if (show_notification) {
 				notification_queue.Push(achievement);
 			} else {
 				System.Collections.Hashtable entry = (System.Collections.Hashtable) achievement;
@@ -341,19 +341,19 @@ public class Achievements : MonoBehaviour
 				t = UnityEngine.Time.time;
 				badge_art = (UnityEngine.Texture) entry["icon"];
 				audio.PlayOneShot(sound_effect);
-				show_notiification = true;
+				show_notification = true;
 			}
 		}
 
 	public void OnGUI()
 		{
 			if (okToShow) {
-				if (show_notiification) {
+				if (show_notification) {
 					UnityEngine.GUI.skin = badge_notification_skin;
 					UnityEngine.GUI.Box(new UnityEngine.Rect(box_x, box_y, box_w, box_h), msg);
 					UnityEngine.GUI.Box(new UnityEngine.Rect(art_x, art_y, art_w, art_h), badge_art);
 					if (UnityEngine.Time.time - t > alert_duration) {
-						show_notiification = false;
+						show_notification = false;
 						if (notification_queue.length > 0) {
 							NotifyOfProgress(notification_queue.Shift());
 						}
