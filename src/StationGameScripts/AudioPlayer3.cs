@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityScript;
 using UnityScript.Lang;
 using UnityScript.Scripting;
-using UnityScript.Scripting.Pipeline;
 
 [Serializable]
 public class AudioPlayer3 : MonoBehaviour, IEvaluationDomainProvider

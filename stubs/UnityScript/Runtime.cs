@@ -277,4 +277,3 @@ namespace UnityScript.Scripting
 		}
 	}
 }
-namespace UnityScript.Scripting.Pipeline { internal static class CompilerPipeline { } }
