@@ -265,14 +265,14 @@ public class EscMenu : MonoBehaviour
         GUI.Label(new Rect(20, 20 + 8 * (PAD + BUTTON_HEIGHT) + PAD + 3 + 5, 280, BUTTON_HEIGHT), "_                                                                _");
         sens = GUI.HorizontalSlider(new Rect(29, 20 + 8 * (PAD + BUTTON_HEIGHT) + PAD + PAD + PAD, 248, BUTTON_HEIGHT), sens, 3, 15);
 
-        if (Event.current.type.Equals(EventType.KeyDown) && (Event.current.keyCode == KeyCode.Minus || ((int) Event.current.keyCode == 269)))
+        if (Event.current.type.Equals(EventType.KeyDown) && (Event.current.keyCode == KeyCode.Minus || (Event.current.keyCode == KeyCode.KeypadMinus)))
 	{
 		Event.current.Use();
 		if (sens > 3.125f)
 			sens -= .125f;
 	}
 		
-        if (Event.current.type.Equals(EventType.KeyDown) && (Event.current.keyCode == KeyCode.Equals || Event.current.keyCode == KeyCode.Plus || ((int) Event.current.keyCode == 270)))
+        if (Event.current.type.Equals(EventType.KeyDown) && (Event.current.keyCode == KeyCode.Equals || Event.current.keyCode == KeyCode.Plus || (Event.current.keyCode == KeyCode.KeypadPlus)))
 	{
 		Event.current.Use();
 		if (sens < 14.875f)

@@ -60,7 +60,7 @@ public class GameOver3 : MonoBehaviour
 		user.DrawStats();
 		ShowMissionStats();
 		GUI.backgroundColor = guiColorAttn;
-		if (GUI.Button(new Rect(700 - BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD + 420 + PAD, BUTTON_WIDTH, BUTTON_HEIGHT), "Done") || Enum.Equals(Event.current.type, EventType.KeyUp) && (Event.current.keyCode == KeyCode.D || (int)Event.current.keyCode == 271 || Event.current.keyCode == KeyCode.Return || Event.current.keyCode == KeyCode.Escape))
+		if (GUI.Button(new Rect(700 - BUTTON_WIDTH, 20 + BUTTON_HEIGHT + PAD + 420 + PAD, BUTTON_WIDTH, BUTTON_HEIGHT), "Done") || Enum.Equals(Event.current.type, EventType.KeyUp) && (Event.current.keyCode == KeyCode.D || Event.current.keyCode == KeyCode.KeypadEnter || Event.current.keyCode == KeyCode.Return || Event.current.keyCode == KeyCode.Escape))
 		{
 			Event.current.Use();
 			clickSound.Play();
