@@ -6,7 +6,7 @@ public class Alert : MonoBehaviour
 	public Color alertColor = new Color(1,0,0,1);
 	private object guiSkin;
 	private string msg = string.Empty;
-	private int t = 0;
+	private float t = 0;
 	private bool on = false;
 	public void Start()
 	{
@@ -29,7 +29,7 @@ public class Alert : MonoBehaviour
 	public void Flash(object m)
 	{
 		msg = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(m, typeof(string));
-		t = (int)Time.time;
+		t = Time.time;
 		on = true;
 	}
 

@@ -34,7 +34,7 @@ public class AtS5Trigger : MonoBehaviour
 	
 	public IEnumerator OnTriggerEnter(object playerCollider)
 	{
-		if (!this.played1)
+		if (!this.state.GetObjective1Complete())
 		{
 			this.state.SetObjective1Complete();
 			this.audioPlayer.Play("Capcom28");

@@ -68,7 +68,7 @@ public class AudioPlayer4 : MonoBehaviour {
 	public AudioClip sCapcom600;
 	public string cCapcom600 = "Objective Complete";
 	
-	private float t = Time.time;
+	private float t;
 	private bool ShowCaptions = false;
 	private string cMsg = "";
 	private bool cOn = false;

@@ -73,7 +73,7 @@ public class AudioPlayer5 : MonoBehaviour
 	
 	//END CAPCOM CLIPS
 
-	private float t = Time.time;
+	private float t;
 	private bool ShowCaptions = false;
 	private string cMsg = string.Empty;
 	private bool cOn = false;

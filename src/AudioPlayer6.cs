@@ -33,7 +33,7 @@ public class AudioPlayer6 : MonoBehaviour {
 	public AudioClip sCapcom600; public string cCapcom600="Objective Complete";
 	
 	// Time the current clip started
-	private float t = Time.time;
+	private float t;
 	
 	// Closed captions
 	private bool ShowCaptions=false;									// True if the user selected to show closed captions at the start

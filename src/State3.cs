@@ -183,7 +183,6 @@ public class State3 : MonoBehaviour {
     
     public void ToggleInterfaceDisplay() {
         ToggleInterfaceDisplay(!interfaceVisible);
-        interfaceVisible = !interfaceVisible;
     }
     
     public void ToggleInterfaceDisplay(object visible) {

@@ -201,7 +201,6 @@ public class State4 : MonoBehaviour
 	public void ToggleInterfaceDisplay ()
 	{
 		ToggleInterfaceDisplay (!interfaceVisible);
-		interfaceVisible = !interfaceVisible;
 	}
 
 	public void ToggleInterfaceDisplay (object visible)

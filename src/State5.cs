@@ -202,7 +202,6 @@ public class State5 : MonoBehaviour {
 	public void ToggleInterfaceDisplay()
 	{
 		ToggleInterfaceDisplay(!interfaceVisible);
-		interfaceVisible = !interfaceVisible;
 	}
 	
 	public void ToggleInterfaceDisplay(object visible)

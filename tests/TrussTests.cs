@@ -82,6 +82,16 @@ public class TrussTests
 	}
 
 	[Fact]
+	public void LeavingTheWorkSiteAndComingBackSoonAfterDoesNotStartItsSequenceAgain()
+	{
+		using (Game game = new Game().Mission("6").Do("key c", "wait 2", "goto ApproachS5Trigger", "wait 6", "goto AtS5Trigger", "wait 1", "goto ApproachS5Trigger", "goto AtS5Trigger", "wait 8"))
+		{
+			Assert.Single(game.Heard, l => l.Contains("[animation Arm_motion_L1 Move_hold_1]"));
+			Assert.Single(game.Heard, l => l.Contains("[audio Capcom600]"));
+		}
+	}
+
+	[Fact]
 	public void MPlaysTheBoltsInsertAndTrigger1PlaysPlace()
 	{
 		using (Game game = new Game().Mission("6").Do("key c", "key m", "goto trigger1"))

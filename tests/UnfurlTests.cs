@@ -79,6 +79,21 @@ public class UnfurlTests
 	}
 
 	[Fact]
+	public void SparksAskedForAgainAfterTheLastEndedShowForTheirFullThreeSeconds()
+	{
+		using (Game game = AtS6())
+		{
+			ExtremeCongrats congrats = game.On<ExtremeCongrats>("Main Camera");
+			game.Do("wait 2");
+			congrats.Congratulate();
+			game.Do("wait 2");
+			congrats.Congratulate();
+			game.Do("wait 1.5");
+			Assert.True(GameObject.Find("Main Camera/Explosion"));
+		}
+	}
+
+	[Fact]
 	public void JAndKPlayTheTestArraysAnimations()
 	{
 		using (Game game = AtS6())

@@ -47,9 +47,10 @@ public class ExtremeCongrats : MonoBehaviour {
 			explosion = (GameObject)Instantiate(explosionPrefab,xform.position + xform.forward*1.5f,xform.rotation);
 			explosion.transform.parent = xform;
 		}		
+		GameObject shown = explosion;
 		yield return new WaitForSeconds(3);
 		
-		Destroy(explosion);
+		Destroy(shown);
 	}
 
 	public void Main () {

@@ -159,7 +159,6 @@ public class State7 : MonoBehaviour {
 			
 	public void ToggleInterfaceDisplay () {
 		ToggleInterfaceDisplay(!interfaceVisible);
-		interfaceVisible = !interfaceVisible;	
 	}
 	
 	public void ToggleInterfaceDisplay (object visible) {
