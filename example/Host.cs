@@ -29,7 +29,8 @@ public class Host
 				case "": break;
 				case "key": Key(arg); break;
 				case "hold":
-					string[] parts = arg.Split(' ');
+					string[] parts = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					if (parts.Length != 2) throw new ArgumentException("usage: hold NAME SECONDS");
 					Hold(parts[0], float.Parse(parts[1], CultureInfo.InvariantCulture));
 					break;
 				case "type": Type(arg); break;
@@ -44,7 +45,7 @@ public class Host
 			// The frame the player then sees.
 			if (command != "show" && command != "wait" && command != "") Engine.Frame();
 		}
-		catch (ArgumentException e) { Engine.Print(e.Message); }
+		catch (Exception e) when (e is ArgumentException || e is FormatException) { Engine.Print(e.Message); }
 		return true;
 	}
 

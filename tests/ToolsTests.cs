@@ -54,7 +54,8 @@ public class ToolsTests
 			game.Do("wait 2");
 			float resting = before - oxygen.o2;
 			before = oxygen.o2;
-			game.Do("hold w 2");
+			game.Do("hold w", "hold w  2");
+			Assert.True(game.Said("usage: hold NAME SECONDS"));
 			Assert.True(before - oxygen.o2 > 1.5f * resting);
 			Assert.True(game.Player.transform.position.z > 0.5f);
 			Assert.True(game.Shows("Oxygen"));
